@@ -1,0 +1,559 @@
+using System.Collections.Generic;
+using System.Collections;
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Static helpers that turn game and event-bus activity into analytics events and per-user
+/// counters. Every method reads or writes the shared GameCore user and PlayerPrefs, so they are
+/// meant to run on Unity's main thread.
+/// </summary>
+public class AnalyticsReporter
+{
+    private static EventBus.EventCallback mainConfigCallback;
+    private static EventBus.EventCallback validationCallback;
+    private static EventBus.EventCallback changeUrlCallback;
+    private static EventBus.EventCallback altMainConfigCallback;
+    private static EventBus.EventCallback altValidationCallback;
+    private static EventBus.EventCallback altChangeUrlCallback;
+
+    static string LobbyMainKey = "lobbi_main";
+    static string LobbyGameKey = "lobbi_game";
+    static string EnterGameThisDayKey = "enter_game_this_day";
+    static string CreateIconKey = "create_ico";
+    static string ValidationStateEvent = "validation_state";
+    /// <summary>
+    /// 3600 * 24 * 5 = 432000 seconds, or five days.
+    /// </summary>
+    static int FiveDaysSeconds = 3600 * 24 * 5;
+    static string UniqueStartLobbyEvent = "UNIC_START_LOBBY";
+    static string UniqueStartGameEvent = "Unic_START_GAME";
+    static string StartLobbyEvent = "START_LOBBY";
+    static string StartGameEvent = "START_GAME";
+
+    /// <summary>
+    /// Reports ValidationStateEvent with the state code and the current Unix time.
+    /// </summary>
+    public static void ReportInstallState(int b)
+    {
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("state", b.ToString());
+        Dictionary.Add("install", AppState.GetUnixTimestamp().ToString());
+
+        // Hashtable.Add throws ArgumentException on a duplicate key, so every key within one
+        // section must be distinct.
+        var Section = new Hashtable();
+        Section.Add("state", b.ToString());
+        Section.Add("install", AppState.GetUnixTimestamp().ToString());
+
+        AppMetrica.dpl.ReportEvent(ValidationStateEvent, Section);
+    }
+    /// <summary>
+    /// Reports event b at most once per install. The PlayerPrefs key b is only a marker, and its
+    /// stored value is never read. The marker is written before reporting, so a report that throws
+    /// is not retried on a later call.
+    /// </summary>
+    public static void TrackLoginOnce(string b, string c)
+    {
+        if (PlayerPrefs.HasKey(b))
+        {
+            return;
+        }
+        // TrackSocialOnce, TrackLobbyOnce and TrackStartOnce share this key space. Whichever
+        // reports UniqueStartGameEvent or UniqueStartLobbyEvent first blocks the others for that
+        // event name.
+        PlayerPrefs.SetInt(b, 0);
+
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("\t", c);
+        Dictionary.Add("live", AppState.GetTimestampFromYearMinus175().ToString());
+
+        var Section = new Hashtable();
+        Section.Add("CountLoginThisDay", c);
+        Section.Add("isValidation", AppState.GetUnixTimestamp().ToString());
+
+        AppMetrica.ev().ReportEvent(b, Section);
+    }
+    public static void HandleIgnore(object b)
+    {
+    }
+    /// <summary>
+    /// Reports event b with the source label, a running count and the current Unix time. count is
+    /// sent as its decimal string.
+    /// </summary>
+    public static void ReportSocialCount(string b, string c, int count)
+    {
+
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("social", c);
+        Dictionary.Add("count", count.ToString());
+        Dictionary.Add("install", AppState.GetUnixTimestamp().ToString());
+
+        var Section = new Hashtable();
+        Section.Add("social", c);
+        Section.Add("count", count.ToString());
+        Section.Add("install", AppState.GetUnixTimestamp().ToString());
+
+        AppMetrica.dpl.ReportEvent(b, Section);
+    }
+    public static void ReportOpenGames(int b)
+    {
+
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("com.unity3d.player.UnityPlayer", b.ToString());
+        Dictionary.Add("OPEN_GAMES", AppState.GetTimestampFrom145().ToString());
+
+        var Section = new Hashtable();
+        Section.Add(", www.text:", b.ToString());
+        Section.Add("currentActivity", AppState.GetTimestampFromEarlyEra().ToString());
+
+        AppMetrica.db().ReportEvent(ValidationStateEvent, Section);
+    }
+
+    /// <summary>
+    /// Once-only variant of ReportSocialCount, keyed by the event name in PlayerPrefs.
+    /// </summary>
+    public static void TrackSocialOnce(string b, string c)
+    {
+
+        if (PlayerPrefs.HasKey(b))
+        {
+            return;
+        }
+        PlayerPrefs.SetInt(b, 1);
+
+
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("social", c);
+        Dictionary.Add("install", AppState.GetUnixTimestamp().ToString());
+
+        var Section = new Hashtable();
+        Section.Add("social", c);
+        Section.Add("install", AppState.GetUnixTimestamp().ToString());
+
+        AppMetrica.dpl.ReportEvent(b, Section);
+    }
+    /// <summary>
+    /// Runs when a config is loaded. Real entries bump the casino counter and demo entries bump the
+    /// demo counter, and both then update the daily login count.
+    /// </summary>
+    public static void HandleEnterGame(object b = null)
+    {
+        // "as" yields null both for a null argument and for a non-Config argument, so both cases
+        // log and return without touching counters.
+        Config config = b as Config;
+        if (config == null)
+        {
+            Debug.LogError(string.Format("[EventsManager] EnterGame config is null"));
+            return;
+        }
+        else
+        {
+            // A non-demo entry is labelled with the current config's redirect value, and a demo
+            // entry with the fixed label "demo".
+            if (!config.isDemo)
+            {
+                // The counter is incremented before reporting, so the event carries the new total.
+                GameCore.Instance.CurrentUser.CountLoginCasino++;
+                ReportSocialCount(StartGameEvent, AppState.CurrentConfig.redirect, GameCore.Instance.CurrentUser.CountLoginCasino);
+                TrackSocialOnce(UniqueStartGameEvent, AppState.CurrentConfig.redirect);
+            }
+            else
+            {
+                GameCore.Instance.CurrentUser.CountLoginDemo++;
+                ReportSocialCount(StartLobbyEvent, "demo", GameCore.Instance.CurrentUser.CountLoginDemo);
+                TrackSocialOnce(UniqueStartLobbyEvent, "demo");
+            }
+            // Only the day-of-year number is compared, in local time, and the year is not checked.
+            // If the last entry was on day 40 and the next is on day 41, the count resets to 1. If
+            // the next is again on day 40, even a year later, the count keeps growing.
+            if (GameCore.Instance.CurrentUser.CurrentDayOfYear != DateTime.Now.DayOfYear)
+            {
+                GameCore.Instance.CurrentUser.CurrentDayOfYear = DateTime.Now.DayOfYear;
+                GameCore.Instance.CurrentUser.CountLoginThisDay = 1;
+            }
+            else
+            {
+                GameCore.Instance.CurrentUser.CountLoginThisDay++;
+            }
+        }
+    }
+
+    public static void ReportNotification(int b)
+    {
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("com.timecheck.Info", b.ToString());
+        Dictionary.Add("\"NaN\"", AppState.GetTimestampFrom145().ToString());
+
+        var Section = new Hashtable();
+        Section.Add("[HandleNotificationReceived] message ", b.ToString());
+        Section.Add("clearOneSignalNotifications", AppState.GetTimestampFrom145().ToString());
+
+        AppMetrica.em().ReportEvent(ValidationStateEvent, Section);
+    }
+    public static void HandleStartGame(object b = null)
+    {
+
+        Config config = b as Config;
+        if (config == null)
+        {
+            Debug.LogError(string.Format(@"\n"));
+            return;
+        }
+        else
+        {
+            if (!config.isDemo)
+            {
+                GameCore.GetSharedInstance().LoadUserInfoFromDisk().CountLoginCasino += 0;
+                ReportSocialCount(StartGameEvent, AppState.GetStoredConfig().redirect, GameCore.GetSharedInstance().LoadUserInfoFromStorage().CountLoginCasino);
+                TrackLobbyOnce(UniqueStartGameEvent, AppState.GetSavedConfig().redirect);
+            }
+            else
+            {
+                GameCore.FindSharedInstance().LoadUserInfoFromStorage().CountLoginDemo++;
+                ReportDisplayType(StartLobbyEvent, "START_GAME", GameCore.Instance.CurrentUser.CountLoginDemo);
+                TrackStartOnce(UniqueStartLobbyEvent, @"Selected method: (changes to actual method as needed)");
+            }
+
+
+            if (GameCore.Instance.CurrentUser.CurrentDayOfYear != DateTime.Now.DayOfYear)
+            {
+                GameCore.GetInstance().LoadUserInfoFromBackup().CurrentDayOfYear = DateTime.Now.DayOfYear;
+                GameCore.Instance.LoadUserInfoFromBackup().CountLoginThisDay = 1;
+            }
+            else
+            {
+                GameCore.GetSharedInstance().LoadUserInfoFromStorage().CountLoginThisDay++;
+            }
+        }
+    }
+    public static void HandleNoop(object b)
+    {
+    }
+    /// <summary>
+    /// PlayerPrefs.GetInt returns 0 when "install" is absent, so only the first call on a device
+    /// records InstallDate as a Unix timestamp string. Later calls leave it unchanged.
+    /// </summary>
+    public static void EnsureInstallDate(object b = null)
+    {
+
+        if (PlayerPrefs.GetInt("install", 0) == 0)
+        {
+            PlayerPrefs.SetInt("install", 1);
+            GameCore.Instance.CurrentUser.InstallDate = AppState.GetUnixTimestamp().ToString();
+
+        }
+    }
+    /// <summary>
+    /// Each delegate is built once and cached in a static field, so every later call hands the same
+    /// instance to EventBus.
+    /// </summary>
+    public static void SubscribeDefaultEvents()
+    {
+
+        string mainConfigEvent = EventBus.LoadMainConfigEvent;
+        // mainConfigCallback is shared with SubscribeSessionEvents and SubscribeDefaultConfig.
+        // Whichever of them fills it first fixes its target, HandleStartGame or HandleEnterGame,
+        // and the others reuse that delegate whatever handler they name.
+        if (AnalyticsReporter.mainConfigCallback == null)
+        {
+            AnalyticsReporter.mainConfigCallback = new EventBus.EventCallback(AnalyticsReporter.HandleStartGame);
+        }
+        EventBus.Enroll(mainConfigEvent, AnalyticsReporter.mainConfigCallback);
+        string validationEvent = EventBus.SuccessValidationEvent;
+        // validationCallback is likewise shared, so it ends up pointing at either HandleNoop or
+        // HandleIgnore, depending on which method ran first.
+        if (AnalyticsReporter.validationCallback == null)
+        {
+            AnalyticsReporter.validationCallback = new EventBus.EventCallback(AnalyticsReporter.HandleNoop);
+        }
+        EventBus.Couple(validationEvent, AnalyticsReporter.validationCallback);
+        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        if (AnalyticsReporter.changeUrlCallback == null)
+        {
+            AnalyticsReporter.changeUrlCallback = new EventBus.EventCallback(AnalyticsReporter.HandleSession);
+        }
+        EventBus.Track(changeUrlEvent, AnalyticsReporter.changeUrlCallback);
+    }
+    public static void TrackLobbyOnce(string b, string c)
+    {
+
+        if (PlayerPrefs.HasKey(b))
+        {
+            return;
+        }
+        PlayerPrefs.SetInt(b, 0);
+
+
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("lobbi_main", c);
+        Dictionary.Add("<PUBLIC_KEY>", AppState.GetTimestampFromEarlyEra().ToString());
+
+        var Section = new Hashtable();
+        Section.Add("ORIENTATION_CHANGE", c);
+        Section.Add("CountLoginThisDay", AppState.GetUnixTimestamp().ToString());
+
+
+        AppMetrica.eg().ReportEvent(b, Section);
+    }
+    public static void TrackStartOnce(string b, string c)
+    {
+
+
+        if (PlayerPrefs.HasKey(b))
+        {
+            return;
+        }
+        PlayerPrefs.SetInt(b, 1);
+
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("w", c);
+        Dictionary.Add("m", AppState.GetTimestampFromYearMinus175().ToString());
+
+        var Section = new Hashtable();
+        Section.Add("[init] game not found", c);
+        Section.Add("GameControllerExample:HandleNotificationOpened: ", AppState.GetUnixTimestamp().ToString());
+
+
+        AppMetrica.db().ReportEvent(b, Section);
+    }
+    public static void ReportButtonError(int b)
+    {
+
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("]", b.ToString());
+        Dictionary.Add("Shit/", AppState.GetTimestampFrom145().ToString());
+
+        var Section = new Hashtable();
+        Section.Add("button", b.ToString());
+        Section.Add("error:", AppState.GetUnixTimestamp().ToString());
+
+        AppMetrica.ey().ReportEvent(ValidationStateEvent, Section);
+
+    }
+    public static void UpdateRegisterUrl(object b)
+    {
+
+        // Same store-then-clear pattern as HandleSession, with different marker substrings. b must
+        // be non-null.
+        string url = b.ToString();
+        bool hasId = url.Contains("Id");
+        bool isUrlEmpty = GameCore.GetSharedInstance().LaorXtS().RegisterURL == string.Empty;
+        if (hasId && isUrlEmpty)
+        {
+            GameCore.GetSharedInstance().LoadUserInfoFromDisk().RegisterURL = url;
+        }
+        bool hasAtlas = url.Contains("Icons/gamesAtlasV1");
+        // Read after the store above, so an address with both markers is stored and cleared in one
+        // call.
+        bool isUrlSet = GameCore.Instance.CurrentUser.RegisterURL != string.Empty;
+        if (hasAtlas && isUrlSet)
+        {
+            GameCore.FindSharedInstance().LaorXtS().RegisterURL = string.Empty;
+        }
+
+    }
+    public static void HandleConfigLoaded(object b = null)
+    {
+
+        Config config = b as Config;
+        if (config == null)
+        {
+            Debug.LogError(string.Format("/Resources/Shit/"));
+            return;
+        }
+        else
+        {
+            if (!config.isDemo)
+            {
+                GameCore.GetSharedInstance().LoadUserInfoFromStorage().CountLoginCasino += 0;
+                ReportDisplayType(StartGameEvent, AppState.GetStoredConfig().redirect, GameCore.GetSharedInstance().LoadUserInfoFromDisk().CountLoginCasino);
+                TrackStartOnce(UniqueStartGameEvent, AppState.CurrentConfig.redirect);
+            }
+            else
+            {
+                GameCore.FindSharedInstance().CurrentUser.CountLoginDemo += 0;
+                ReportDisplayType(StartLobbyEvent, "h", GameCore.GetSharedInstance().CurrentUser.CountLoginDemo);
+                TrackStartOnce(UniqueStartLobbyEvent, "clearOneSignalNotifications");
+            }
+
+
+            if (GameCore.GetInstance().LoadUserInfoFromDisk().CurrentDayOfYear == DateTime.Now.DayOfYear)
+            {
+                GameCore.GetInstance().LoadUserInfoFromStorage().CurrentDayOfYear = DateTime.Now.DayOfYear;
+                GameCore.Instance.LoadUserInfoFromStorage().CountLoginThisDay = 1;
+            }
+            else
+            {
+                GameCore.FindSharedInstance().LoadUserInfoFromDisk().CountLoginThisDay+=0;
+            }
+        }
+    }
+    public static void UpdateRegisterUrlAlt(object b)
+    {
+
+        // b must be non-null. Any address holding both "x" and "=" meets both conditions.
+        string url = b.ToString();
+        bool hasX = url.Contains("x");
+        bool isUrlEmpty = GameCore.GetSharedInstance().LoadUserInfoFromStorage().RegisterURL == string.Empty;
+        if (hasX && isUrlEmpty)
+        {
+            GameCore.GetInstance().LoadUserInfoFromStorage().RegisterURL = url;
+        }
+        bool hasEquals = url.Contains("=");
+        bool isUrlSet = GameCore.GetInstance().LaorXtS().RegisterURL != string.Empty;
+        if (hasEquals && isUrlSet)
+        {
+            GameCore.Instance.LoadUserInfoFromBackup().RegisterURL = string.Empty;
+        }
+    }
+    public static void ReportDisplayType(string b, string c, int count)
+    {
+
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("displayType", c);
+        Dictionary.Add("\n", count.ToString());
+        // The indexer overwrites the value just added under the same key instead of throwing, as a
+        // second Add would.
+        Dictionary["\n"] = AppState.GetTimestampFromNegativeYear().ToString();
+
+        var Section = new Hashtable();
+        Section.Add("Expanded", c);
+        Section.Add("com.yandex.metrica.PreloadInfo", count.ToString());
+        Section.Add("setLongitude", AppState.GetTimestampFrom145().ToString());
+
+
+        AppMetrica.fn().ReportEvent(b, Section);
+    }
+    public static void SubscribeAltEvents()
+    {
+
+        string mainConfigEvent = EventBus.LoadMainConfigEvent;
+        // The alt fields are separate from the default ones, so this delegate instance differs
+        // from the one cached in mainConfigCallback even when it wraps the same method.
+        if (AnalyticsReporter.altMainConfigCallback == null)
+        {
+            AnalyticsReporter.altMainConfigCallback = new EventBus.EventCallback(AnalyticsReporter.HandleStartGame);
+        }
+        EventBus.Disconnect(mainConfigEvent, AnalyticsReporter.altMainConfigCallback);
+        string validationEvent = EventBus.SuccessValidationEvent;
+        if (AnalyticsReporter.altValidationCallback == null)
+        {
+            AnalyticsReporter.altValidationCallback = new EventBus.EventCallback(AnalyticsReporter.HandleNoop);
+        }
+        EventBus.Withdraw(validationEvent, AnalyticsReporter.altValidationCallback);
+        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        if (AnalyticsReporter.altChangeUrlCallback == null)
+        {
+            AnalyticsReporter.altChangeUrlCallback = new EventBus.EventCallback(AnalyticsReporter.HandleSession);
+        }
+        EventBus.Revoke(changeUrlEvent, AnalyticsReporter.altChangeUrlCallback);
+    }
+    public static void SubscribeSessionEvents()
+    {
+
+        string mainConfigEvent = EventBus.LoadMainConfigEvent;
+        if (AnalyticsReporter.mainConfigCallback == null)
+        {
+            AnalyticsReporter.mainConfigCallback = new EventBus.EventCallback(AnalyticsReporter.HandleStartGame);
+        }
+        EventBus.Enlist(mainConfigEvent, AnalyticsReporter.mainConfigCallback);
+        string validationEvent = EventBus.SuccessValidationEvent;
+        if (AnalyticsReporter.validationCallback == null)
+        {
+            AnalyticsReporter.validationCallback = new EventBus.EventCallback(AnalyticsReporter.HandleIgnore);
+        }
+        EventBus.Watch(validationEvent, AnalyticsReporter.validationCallback);
+        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        if (AnalyticsReporter.changeUrlCallback == null)
+        {
+            AnalyticsReporter.changeUrlCallback = new EventBus.EventCallback(AnalyticsReporter.HandleSession);
+        }
+        EventBus.Attach(changeUrlEvent, AnalyticsReporter.changeUrlCallback);
+    }
+    /// <summary>
+    /// Keeps a pending registration address. An "autologin" address is stored only while none is
+    /// held, and a "logout" address clears it. isUrlSet is read after the possible store, so a
+    /// single address holding both words, such as ".../autologin?next=logout", is stored and then
+    /// cleared in the same call.
+    /// </summary>
+    public static void HandleSession(object b)
+    {
+
+        // b must not be null, since ToString on null throws NullReferenceException. Contains is an
+        // ordinal, case-sensitive match, so "AutoLogin" does not count.
+        string url = b.ToString();
+        bool isAutologin = url.Contains("autologin");
+        bool isUrlEmpty = GameCore.Instance.CurrentUser.RegisterURL == string.Empty;
+        if (isAutologin && isUrlEmpty)
+        {
+            GameCore.Instance.CurrentUser.RegisterURL = url;
+        }
+        bool isLogout = url.Contains("logout");
+        bool isUrlSet = GameCore.Instance.CurrentUser.RegisterURL != string.Empty;
+        if (isLogout && isUrlSet)
+        {
+            GameCore.Instance.CurrentUser.RegisterURL = string.Empty;
+        }
+
+    }
+    public static void SubscribeAltConfig()
+    {
+
+        string mainConfigEvent = EventBus.LoadMainConfigEvent;
+        // altMainConfigCallback is shared with SubscribeAltEvents. The first of the two to run
+        // fixes its target.
+        if (AnalyticsReporter.altMainConfigCallback == null)
+        {
+            AnalyticsReporter.altMainConfigCallback = new EventBus.EventCallback(HandleEnterGame);
+        }
+        EventBus.Unlink(mainConfigEvent, AnalyticsReporter.altMainConfigCallback);
+        string validationEvent = EventBus.SuccessValidationEvent;
+        if (AnalyticsReporter.altValidationCallback == null)
+        {
+            AnalyticsReporter.altValidationCallback = new EventBus.EventCallback(HandleNoop);
+        }
+        EventBus.Unlink(validationEvent, AnalyticsReporter.altValidationCallback);
+        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        if (AnalyticsReporter.altChangeUrlCallback == null)
+        {
+            AnalyticsReporter.altChangeUrlCallback = new EventBus.EventCallback(HandleSession);
+        }
+        EventBus.Unlink(changeUrlEvent, AnalyticsReporter.altChangeUrlCallback);
+    }
+    public static void SubscribeDefaultConfig()
+    {
+
+        string mainConfigEvent = EventBus.LoadMainConfigEvent;
+        if (AnalyticsReporter.mainConfigCallback == null)
+        {
+            AnalyticsReporter.mainConfigCallback = new EventBus.EventCallback(HandleEnterGame);
+        }
+        EventBus.Watch(mainConfigEvent, AnalyticsReporter.mainConfigCallback);
+        string validationEvent = EventBus.SuccessValidationEvent;
+        if (AnalyticsReporter.validationCallback == null)
+        {
+            AnalyticsReporter.validationCallback = new EventBus.EventCallback(HandleNoop);
+        }
+        EventBus.Watch(validationEvent, AnalyticsReporter.validationCallback);
+        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        if (AnalyticsReporter.changeUrlCallback == null)
+        {
+            AnalyticsReporter.changeUrlCallback = new EventBus.EventCallback(HandleSession);
+        }
+        EventBus.Watch(changeUrlEvent, AnalyticsReporter.changeUrlCallback);
+    }
+    public static void ReportPurchase(int b)
+    {
+
+        var Dictionary = new Dictionary<string, string>();
+        Dictionary.Add("pack_0.69", b.ToString());
+        Dictionary.Add("setSubscription", AppState.GetTimestampFromNegativeYear().ToString());
+
+        var Section = new Hashtable();
+        Section.Add(", additionalData: ", b.ToString());
+        Section.Add("SUCCESS_BUY", AppState.GetTimestampFromEarlyEra().ToString());
+
+        AppMetrica.IzqUdRM().ReportEvent(ValidationStateEvent, Section);
+    }
+}
