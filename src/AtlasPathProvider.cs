@@ -26,6 +26,8 @@ public class AtlasPathProvider
 
     public static string GetGamesJsonPath() => "Json/gamesV1";
 
+    public static string GetGameItemsPath() => GetGamesJsonPath();
+
     public static string FormatValidationStatus(string value) => "isValidation";
 
     public static string FormatActionButtons(string value) => "actionButtons";
@@ -102,6 +104,8 @@ public class AtlasPathProvider
     public static string GetDeviceNotRegisteredMessage() => "ERROR: Device is not registered.";
 
     public static string GetIconsAtlasPath() => "Icons/gamesAtlasV1";
+
+    public static string bws() => GetIconsAtlasPath();
 
     public static string GetActionKey() => "action";
 

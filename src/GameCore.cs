@@ -28,6 +28,10 @@ public class GameCore : MonoBehaviour
 		}
 	}
 
+	public static GameCore GetInstance() => Instance;
+	public static GameCore GetSharedInstance() => Instance;
+	public static GameCore FindSharedInstance() => Instance;
+
 	public static AppScreen Scene
 	{
 		get
@@ -40,6 +44,13 @@ public class GameCore : MonoBehaviour
 			EventBus.Dispatch(EventBus.GamestateChangeEvent, currentScene);
 		}
 	}
+
+	public static void SetSceneDirect(AppScreen value) => Scene = value;
+	public static void SetCurrentScene(AppScreen value) => Scene = value;
+	public static void SetSceneFromCallback(AppScreen value) => Scene = value;
+	public static void SetSceneFromNotice(AppScreen value) => Scene = value;
+	public static void SetSceneFromUrl(AppScreen value) => Scene = value;
+	public static void ApplyScene(AppScreen value) => Scene = value;
 
 	public ScreenOrientation Orientation
 	{
@@ -57,6 +68,10 @@ public class GameCore : MonoBehaviour
 		}
 	}
 
+	public WebViewManager GetWebViewPrimary() => WebView;
+	public WebViewManager GetWebViewSecondary() => WebView;
+	public WebViewManager GetWebViewTertiary() => WebView;
+
 	public UserInfo CurrentUser
 	{
 		get
@@ -69,6 +84,11 @@ public class GameCore : MonoBehaviour
 			return _userInfo;
 		}
 	}
+
+	public UserInfo LoadUserInfoFromDisk() => CurrentUser;
+	public UserInfo LoadUserInfoFromStorage() => CurrentUser;
+	public UserInfo LoadUserInfoFromBackup() => CurrentUser;
+	public UserInfo LaorXtS() => CurrentUser;
 
 	IEnumerator Start()
 	{

@@ -15,6 +15,8 @@ public class GridLayout : IBoardView
 
     public Vector2 GetSize() => size;
 
+    public Vector2 GetPosition(int index) => ComputeNextCellPosition1(index);
+
     /// <summary>
     /// Casts values in fixed order: columns, originY, rowSpacing, columnSpacing, originX, size.
     /// Fewer than six entries or other types throw.

@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+using Assets.InternetReachabilityVerifier;
+
+/// <summary>
+/// Sits beside the InternetReachabilityVerifier and answers, for the whole game, whether the net
+/// is verified. Initialization is raised the first time it is.
+/// </summary>
+public class InternetChecker : MonoBehaviour
+{
+    private static InternetReachabilityVerifier irv;
+
+    /// <summary>True once the verifier has reported the net verified.</summary>
+    public static bool dpx;
+
+    public static event Action Initialization;
+
+    private void Start()
+    {
+        irv = GetComponent<InternetReachabilityVerifier>();
+        irv.statusChangedDelegate += netStatusChanged;
+    }
+
+    private void netStatusChanged(InternetReachabilityVerifier.Status status)
+    {
+        if (status == InternetReachabilityVerifier.Status.NetVerified && !dpx)
+        {
+            dpx = true;
+            if (Initialization != null)
+            {
+                Initialization();
+            }
+        }
+    }
+
+    public static bool IsInternet()
+    {
+        return irv != null && irv.status == InternetReachabilityVerifier.Status.NetVerified;
+    }
+
+    public static bool HasConnection() => IsInternet();
+    public static bool CheckConnection() => IsInternet();
+    public static bool IsOnline() => IsInternet();
+    public static bool IsConnected() => IsInternet();
+    public static bool IsNetworkAvailable() => IsInternet();
+    public static bool HasNetwork() => IsInternet();
+    public static bool IsReachable() => IsInternet();
+    public static bool CanReachInternet() => IsInternet();
+}
