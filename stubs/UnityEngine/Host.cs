@@ -55,6 +55,14 @@ namespace UnityEngine
 
         public static GameObject Find(string name) { return Objects.FirstOrDefault(go => go.name == name); }
 
+        /// <summary>Turns an object tree built by the host into a prefab: out of the scene, never run.</summary>
+        public static void MakePrefab(GameObject go)
+        {
+            go.isAsset = true;
+            scene.Remove(go);
+            foreach (Transform child in go.transform.children) MakePrefab(child.gameObject);
+        }
+
         /// <summary>Empties the scene and resets time, keys and the screen: a fresh start.</summary>
         public static void Reset()
         {
