@@ -113,6 +113,13 @@ public static class Phone
         text.AppendLine("   loader: " + Host.Find("label").GetComponent<Text>().text + (loader.activeSelf ? " (shown)" : " (hidden)"));
         GameObject coins = Host.Find("coins");
         text.AppendLine("   coins: " + coins.GetComponent<Text>().text + ", scroll panel height " + Host.Find("panel").GetComponent<RectTransform>().sizeDelta.y);
+        text.Append("   background " + Host.Find("front").GetComponent<Image>().sprite);
+        foreach (string name in new[] { "CoinsView", "ScrollView" })
+        {
+            RectTransform rect = Host.Find(name).GetComponent<RectTransform>();
+            text.Append("; " + name + " at " + rect.anchoredPosition + " size " + rect.sizeDelta + " scale " + rect.localScale);
+        }
+        text.AppendLine();
         foreach (GameObject game in Host.Objects.Where(go => go.name.StartsWith("Game_")).OrderBy(go => go.name))
         {
             RectTransform rect = game.GetComponent<RectTransform>();

@@ -187,7 +187,7 @@ namespace UnityEngine
         public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [SerializeField] private Vector3 m_Position;
         [SerializeField] private Vector3 m_LocalScale = new Vector3(1f, 1f, 1f);
@@ -209,10 +209,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
-
         /// <summary>Finds a child by a path of names such as "a/b"; inactive children count too.</summary>
         public Transform FindChild(string path)
         {
@@ -224,10 +220,6 @@ namespace UnityEngine
             }
             return current;
         }
-
-        public Transform Find(string path) { return FindChild(path); }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         /// <summary>Takes the place of the transform it replaces (adding a RectTransform does this).</summary>
         internal void CopyPlace(Transform old)

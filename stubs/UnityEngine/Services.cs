@@ -229,7 +229,7 @@ namespace UnityEngine
 
         public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
 
-        public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName, new object[0]); }
+        public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName, null); }
 
         private T Answer<T>(string name, object[] args)
         {
@@ -239,7 +239,7 @@ namespace UnityEngine
 
         private void Record(string name, object[] args)
         {
-            Calls.Add(className + "." + name + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a ?? "null")) + ")");
+            Calls.Add(className + "." + name + (args == null ? "" : "(" + string.Join(", ", args.Select(a => a ?? "null")) + ")"));
         }
     }
 
