@@ -56,10 +56,10 @@ public sealed class ConfigServer : IDisposable
             lock (Requests) Requests.Add(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + context.Request.Headers["X-Test"] + " " + body);
             Thread.Sleep(DelayMs);
             bool config = context.Request.Url.AbsolutePath == "/config.json";
-            context.Response.StatusCode = config ? Status : 200;
             byte[] answer = System.Text.Encoding.UTF8.GetBytes(config ? Config : "ok " + body);
             try
             {
+                context.Response.StatusCode = config ? Status : 200;
                 context.Response.OutputStream.Write(answer, 0, answer.Length);
                 context.Response.Close();
             }
@@ -75,7 +75,7 @@ public sealed class ConfigServer : IDisposable
     }
 }
 
-/// <summary>Runs frames of 1/30 s game time, a few real milliseconds apart so HTTP replies come in.</summary>
+/// <summary>Runs frames of 1/30 s in real time, as the phone does, so HTTP replies come in on time.</summary>
 public static class Play
 {
     public static void Frames(float seconds)
@@ -95,7 +95,7 @@ public static class Play
 
     private static void Frame()
     {
-        Thread.Sleep(3);
+        Thread.Sleep(33);
         Host.Frame(1f / 30f);
     }
 
