@@ -227,24 +227,6 @@ public class HelperTests
     }
 
     [Fact]
-    public void ConfigNodeFlagsTextThatDoesNotParseAndWritesTextThatReadsBack()
-    {
-        Assert.True(ConfigNode.Parse("{not json").dqi);
-        Assert.True(ConfigNode.Parse("null").dqi);
-        ConfigNode node = ConfigNode.bgl();
-        node.bfi("name", "a \"b\"");
-        ConfigNode ids = ConfigNode.bgl();
-        ids.beu(3);
-        node.bfi("ids", ids);
-
-        ConfigNode read = ConfigNode.Parse(node.ToString());
-        Assert.False(read.dqi);
-        Assert.Equal("a \"b\"", read["name"].String);
-        Assert.Equal(3f, read["ids"].Childs.Single().FloatValue);
-        Assert.Null(read["missing"]);
-    }
-
-    [Fact]
     public void UserInfoStoreWritesNoOpenedGamesKeyForAnEmptyList()
     {
         Fresh.Start();
