@@ -75,28 +75,23 @@ public sealed class ConfigServer : IDisposable
     }
 }
 
-/// <summary>Runs frames of 1/30 s in real time, as the phone does, so HTTP replies come in on time.</summary>
+/// <summary>Frames as the example's phone runs them, in real time, so HTTP replies come in on time.</summary>
 public static class Play
 {
     public static void Frames(float seconds)
     {
-        for (float t = 0; t < seconds; t += 1f / 30f) Frame();
+        Phone.Run(seconds);
     }
 
     public static bool Until(Func<bool> condition, float seconds = 10f)
     {
-        for (float t = 0; t < seconds; t += 1f / 30f)
+        float end = Time.time + seconds;
+        while (!condition())
         {
-            if (condition()) return true;
-            Frame();
+            if (Time.time >= end) return false;
+            Phone.Run(Phone.FrameTime);
         }
-        return condition();
-    }
-
-    private static void Frame()
-    {
-        Thread.Sleep(33);
-        Host.Frame(1f / 30f);
+        return true;
     }
 
     /// <summary>The example's scene against a running config server, until services have started.</summary>

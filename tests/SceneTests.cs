@@ -16,11 +16,7 @@ public class SceneTests
 
     private static bool Locked(int index) => Game(index).transform.FindChild("lock").gameObject.activeSelf;
 
-    private static void Tap(string name)
-    {
-        Host.Find(name).GetComponent<Button>().onClick.Invoke();
-        Play.Frames(0.1f);
-    }
+    private static void Tap(string name) => Assert.True(Phone.Tap(name), name);
 
     private static string OfflineScene()
     {
