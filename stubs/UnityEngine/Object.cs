@@ -265,6 +265,7 @@ namespace UnityEngine
 
     public class Collision
     {
+        /// <summary>Host-only: the engine's physics makes these; the host sends one with OnCollisionEnter.</summary>
         public Collision(GameObject gameObject) { this.gameObject = gameObject; }
 
         public GameObject gameObject { get; private set; }
