@@ -42,7 +42,7 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         private static readonly List<Coroutine> routines = new List<Coroutine>();
         private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
-        internal static int frame;
+        private static int frame;
 
         /// <summary>Every line written through Debug, in order.</summary>
         public static readonly List<string> Log = new List<string>();
