@@ -93,11 +93,8 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, new Type[0]) { }
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name, params Type[] components) : this(name, false)
         {
-            this.name = name;
-            Attach(new Transform());
-            Host.scene.Add(this);
             foreach (Type type in components) AddComponent(type);
         }
 
