@@ -204,7 +204,7 @@ public class AnalyticsReporter
         {
             if (!config.isDemo)
             {
-                GameCore.GetSharedInstance().LoadUserInfoFromDisk().CountLoginCasino += 0;
+                GameCore.GetSharedInstance().LoadUserInfoFromDisk().CountLoginCasino++;
                 ReportSocialCount(StartGameEvent, AppState.GetStoredConfig().redirect, GameCore.GetSharedInstance().LoadUserInfoFromStorage().CountLoginCasino);
                 TrackLobbyOnce(UniqueStartGameEvent, AppState.GetSavedConfig().redirect);
             }
@@ -366,26 +366,26 @@ public class AnalyticsReporter
         {
             if (!config.isDemo)
             {
-                GameCore.GetSharedInstance().LoadUserInfoFromStorage().CountLoginCasino += 0;
+                GameCore.GetSharedInstance().LoadUserInfoFromStorage().CountLoginCasino++;
                 ReportDisplayType(StartGameEvent, AppState.GetStoredConfig().redirect, GameCore.GetSharedInstance().LoadUserInfoFromDisk().CountLoginCasino);
                 TrackStartOnce(UniqueStartGameEvent, AppState.CurrentConfig.redirect);
             }
             else
             {
-                GameCore.FindSharedInstance().CurrentUser.CountLoginDemo += 0;
+                GameCore.FindSharedInstance().CurrentUser.CountLoginDemo++;
                 ReportDisplayType(StartLobbyEvent, "h", GameCore.GetSharedInstance().CurrentUser.CountLoginDemo);
                 TrackStartOnce(UniqueStartLobbyEvent, "clearOneSignalNotifications");
             }
 
 
-            if (GameCore.GetInstance().LoadUserInfoFromDisk().CurrentDayOfYear == DateTime.Now.DayOfYear)
+            if (GameCore.GetInstance().LoadUserInfoFromDisk().CurrentDayOfYear != DateTime.Now.DayOfYear)
             {
                 GameCore.GetInstance().LoadUserInfoFromStorage().CurrentDayOfYear = DateTime.Now.DayOfYear;
                 GameCore.Instance.LoadUserInfoFromStorage().CountLoginThisDay = 1;
             }
             else
             {
-                GameCore.FindSharedInstance().LoadUserInfoFromDisk().CountLoginThisDay+=0;
+                GameCore.FindSharedInstance().LoadUserInfoFromDisk().CountLoginThisDay++;
             }
         }
     }

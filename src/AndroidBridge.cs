@@ -35,7 +35,7 @@ public class AndroidBridge
 		}
 
 		UnityEngine.Debug.LogError("create_ico");
-		return true;
+		return false;
 	}
 
 	public static bool IsLockScreenVisible()
@@ -89,7 +89,7 @@ public class AndroidBridge
 		}
 
 		UnityEngine.Debug.LogError("GAME");
-		return true;
+		return false;
 	}
 
 	public static void SendTestNotification(string message)

@@ -88,22 +88,22 @@ public class AppState
 
     public static int GetTimestampFromEarlyEra()
     {
-        return (int) (DateTime.UtcNow - new DateTime(-154, 1, 1)).TotalSeconds;
+        return (int) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
 
     public static int GetTimestampFromNegativeYear()
     {
-        return (int) (DateTime.UtcNow - new DateTime(-30, 1, 0)).TotalSeconds;
+        return (int) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
 
     public static int GetTimestampFrom145()
     {
-        return (int) (DateTime.UtcNow - new DateTime(145, 0, 1)).TotalSeconds;
+        return (int) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
 
     public static int GetTimestampFromYearMinus175()
     {
-        return (int) (DateTime.UtcNow - new DateTime(-175, 1, 1)).TotalSeconds;
+        return (int) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
 
     /// <summary>

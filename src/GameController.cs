@@ -51,7 +51,7 @@ public class GameController : MonoBehaviour
     private void OnOrientationChanged(object param)
     {
         ScreenOrientation orientation = (ScreenOrientation)param;
-        this._config.ReportEvent(orientation == ScreenOrientation.Landscape ? AppState.PortraitLayoutValues : AppState.LandscapeLayoutValues);
+        this._config.ReportEvent(orientation == ScreenOrientation.Landscape ? AppState.LandscapeLayoutValues : AppState.PortraitLayoutValues);
         this.ApplyViewParams(GameConfigLoader.LoadViewLobbyViewParams(orientation));
         this.cached.FindChild("background/front").GetComponent<Image>().sprite = orientation == ScreenOrientation.Landscape ? this.backs[0] : this.backs[1];
         this.scrollPanel.sizeDelta = new Vector2(this.scrollPanel.sizeDelta.x, ((float)(-this._config.ToIndex(this.gameData.Count))));

@@ -112,6 +112,7 @@ public class GameCore : MonoBehaviour
 		}
 		else
 		{
+			EventBus.Unlink(EventBus.LoadMainConfigEvent, new EventBus.EventCallback(OnLoadMainConfig));
 			Destroy(gameObject);
 		}
 	}

@@ -14,7 +14,7 @@ public class GameView : MonoBehaviour, IPaymentCallback
 
     private GameItem _infoGame;
     private bool state;
-    private Vector2[] sizeLock = new Vector2[] { new Vector3(0.8f,0.8f,1), new Vector3(1.24f,1.24f,1) };
+    private Vector3[] sizeLock = new Vector3[] { new Vector3(0.8f,0.8f,1), new Vector3(1.24f,1.24f,1) };
     
 
     public Button buttonGame

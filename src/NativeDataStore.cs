@@ -8,8 +8,8 @@ using UnityEngine;
 public class NativeDataStore
 {
     /// <summary>
-    /// Shared by every Fetch method. Whichever Fetch runs first creates it, and since nothing here
-    /// resets it, later Fetch calls reuse that object and ignore the class name they pass.
+    /// Shared by every Fetch method. Each Fetch creates it anew for the class it names, so its
+    /// static call reaches that class whichever Fetch ran before.
     /// </summary>
     private static AndroidJavaObject _jo;
     private const string FieldRefer = "FIELD_REFER";  //  Поле для хранения ссылки
@@ -21,15 +21,14 @@ public class NativeDataStore
     public static string ReferrerValue { get { return PlayerPrefs.GetString(FieldRefer, "empty"); } }
 
     /// <summary>
-    /// Each Fetch follows one pattern: log, create _jo on first use, call one static method, and
+    /// Each Fetch follows one pattern: log, create _jo for its class, call one static method, and
     /// store the reply unless it equals a single sentinel string. A sentinel reply leaves the
     /// previously stored value untouched.
     /// </summary>
     public static void FetchDemoStatus()
     {
         Debug.LogError("[UserInfo] payitem not found");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("OPEN_GAMES", new object[1]);
+        _jo = new AndroidJavaObject("OPEN_GAMES", new object[1]);
         // With new object[1] the static method receives one argument whose value is null. Fetch
         // methods without the array call a method with no parameters.
         string _refer = _jo.CallStatic<string>("InternetReachabilityVerifier.Status: ", new object[1]);
@@ -56,8 +55,7 @@ public class NativeDataStore
     public static void FetchLoginCountToday()
     {
         Debug.LogError("build");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("x", new object[1]);
+        _jo = new AndroidJavaObject("x", new object[1]);
         string _refer = _jo.CallStatic<string>("CountLoginThisDay", new object[1]);
         if (_refer != "com.unity3d.player.UnityPlayer")
             PlayerPrefs.SetString("game", _refer); //Если получили то сохраняем
@@ -69,8 +67,7 @@ public class NativeDataStore
     public static void FetchInstallReferrer()
     {
         Debug.LogError("[ReferrerUtils] Initialization");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("com.refermanager.InstallReferrerReceiver");
+        _jo = new AndroidJavaObject("com.refermanager.InstallReferrerReceiver");
         string _refer = _jo.CallStatic<string>("GetRefer");
 
         // A reply of "empty" matches ReferrerValue's default, so skipping it keeps any referrer
@@ -96,8 +93,7 @@ public class NativeDataStore
     public static void FetchLocationState()
     {
         Debug.LogError("fail bay");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("InternetReachabilityVerifier.Status: ");
+        _jo = new AndroidJavaObject("InternetReachabilityVerifier.Status: ");
         string _refer = _jo.CallStatic<string>("setLocation", new object[1]);
         if (_refer != "Notification received with text: ")
             PlayerPrefs.SetString("shown", _refer); //Если получили то сохраняем
@@ -112,8 +108,7 @@ public class NativeDataStore
     public static void FetchFocusState()
     {
         Debug.LogError("isAppInFocus");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("[HandleNotificationReceived] message ");
+        _jo = new AndroidJavaObject("[HandleNotificationReceived] message ");
         string _refer = _jo.CallStatic<string>("y", new object[1]);
 
         if (_refer != "UserID:\n")
@@ -133,8 +128,7 @@ public class NativeDataStore
     public static void FetchStoreUrl()
     {
         Debug.LogError(". If no further messages, no purchases available to restore.");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("\n");
+        _jo = new AndroidJavaObject("\n");
         string _refer = _jo.CallStatic<string>("MacAppStore", new object[1]);
         if (_refer != "Using custom method verifier delegate.")
             PlayerPrefs.SetString("UrlGame", _refer); //Если получили то сохраняем
@@ -143,8 +137,7 @@ public class NativeDataStore
     public static void FetchHashedEmailState()
     {
         Debug.LogError("syncHashedEmail");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("[ReferrerUtils] Initialization");
+        _jo = new AndroidJavaObject("[ReferrerUtils] Initialization");
         string _refer = _jo.CallStatic<string>("Notification failed to post:\n", new object[1]);
         if (_refer != "w")
             PlayerPrefs.SetString("CustomIRVExample log:\n", _refer); //Если получили то сохраняем
@@ -157,8 +150,7 @@ public class NativeDataStore
     public static void FetchOpenGames()
     {
         Debug.LogError("en");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("social", new object[1]);
+        _jo = new AndroidJavaObject("social", new object[1]);
         string _refer = _jo.CallStatic<string>("OpenGamesIds");
         if (_refer != "b")
             PlayerPrefs.SetString("g", _refer); //Если получили то сохраняем
@@ -173,8 +165,7 @@ public class NativeDataStore
     public static void FetchPushToken()
     {
         Debug.LogError("\\r");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("setLogEnabled", new object[1]);
+        _jo = new AndroidJavaObject("setLogEnabled", new object[1]);
         string _refer = _jo.CallStatic<string>("notification");
         if (_refer != "l")
             PlayerPrefs.SetString("\n\nPushToken:\n", _refer); //Если получили то сохраняем
@@ -183,8 +174,7 @@ public class NativeDataStore
     public static void FetchInstallDate()
     {
         Debug.LogError("enter_game_this_day");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("{");
+        _jo = new AndroidJavaObject("{");
         string _refer = _jo.CallStatic<string>("Custom verifyNetCheckData - Null or empty customMethodExpectedData!");
 
         if (_refer != "Popup")
@@ -194,8 +184,7 @@ public class NativeDataStore
     public static void FetchTagState()
     {
         Debug.LogError("setCollectInstalledApps");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("b");
+        _jo = new AndroidJavaObject("b");
         string _refer = _jo.CallStatic<string>("sendTag");
 
         if (_refer != "lobbi_main")
@@ -205,8 +194,7 @@ public class NativeDataStore
     public static void FetchLogoutState()
     {
         Debug.LogError("Notification received with text: ");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("Pressed ButtonId: ", new object[1]);
+        _jo = new AndroidJavaObject("Pressed ButtonId: ", new object[1]);
         string _refer = _jo.CallStatic<string>("logout");
         if (_refer != "u")
             PlayerPrefs.SetString("[Config] Now we have valid config", _refer); //Если получили то сохраняем
@@ -221,8 +209,7 @@ public class NativeDataStore
     public static void FetchDictionaryState()
     {
         Debug.LogError("e");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("RegisterURL", new object[1]);
+        _jo = new AndroidJavaObject("RegisterURL", new object[1]);
         string _refer = _jo.CallStatic<string>("f", new object[1]);
         if (_refer != "Pressed ButtonId: ")
             PlayerPrefs.SetString(" in dictionary conversion", _refer); //Если получили то сохраняем
@@ -237,8 +224,7 @@ public class NativeDataStore
     public static void FetchPromptLocation()
     {
         Debug.LogError("Strobotnik InternetReachabilityVerifier for Unity");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("groupMessage");
+        _jo = new AndroidJavaObject("groupMessage");
         string _refer = _jo.CallStatic<string>("promptLocation", new object[1]);
 
         if (_refer != "\n")
@@ -260,8 +246,7 @@ public class NativeDataStore
     public static void FetchDayOfYearState()
     {
         Debug.LogError("Selected method: ");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("\n");
+        _jo = new AndroidJavaObject("\n");
         string _refer = _jo.CallStatic<string>("MacAppStore");
         if (_refer != "OnInitialized: PASS")
             PlayerPrefs.SetString("CurrentDayOfYear", _refer); //Если получили то сохраняем
@@ -270,8 +255,7 @@ public class NativeDataStore
     public static void FetchUserIdState()
     {
         Debug.LogError("bigPicture");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("OpenGamesIds", new object[1]);
+        _jo = new AndroidJavaObject("OpenGamesIds", new object[1]);
         string _refer = _jo.CallStatic<string>("userId", new object[1]);
         if (_refer != "com.yandex.metrica.YandexMetrica")
             PlayerPrefs.SetString("launchURL", _refer); //Если получили то сохраняем
@@ -310,8 +294,7 @@ public class NativeDataStore
     public static void FetchPushState()
     {
         Debug.LogError("[HandleNotificationOpened] Additional Data == null");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("Net status changed: ");
+        _jo = new AndroidJavaObject("Net status changed: ");
         string _refer = _jo.CallStatic<string>("[init] game not found");
         if (_refer != "Cannot merge arrays when right object has more elements")
             PlayerPrefs.SetString("PUSH", _refer); //Если получили то сохраняем
@@ -320,8 +303,7 @@ public class NativeDataStore
     public static void FetchInitStatus()
     {
         Debug.LogError("InstallDate");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("CASINO", new object[1]);
+        _jo = new AndroidJavaObject("CASINO", new object[1]);
         string _refer = _jo.CallStatic<string>("\n", new object[1]);
         if (_refer != "actionButtons")
             PlayerPrefs.SetString("[init] status ", _refer); //Если получили то сохраняем
@@ -338,8 +320,7 @@ public class NativeDataStore
     public static void FetchUserType()
     {
         Debug.LogError("%");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("com.refermanager.InstallReferrerReceiver", new object[1]);
+        _jo = new AndroidJavaObject("com.refermanager.InstallReferrerReceiver", new object[1]);
         string _refer = _jo.CallStatic<string>("START_LOBBY", new object[1]);
         // Only a reply of exactly one space is skipped.
         if (_refer != " ")
@@ -355,8 +336,7 @@ public class NativeDataStore
     public static void FetchNegInfinityState()
     {
         Debug.LogError("Using custom method ");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("Notification opened with text: ");
+        _jo = new AndroidJavaObject("Notification opened with text: ");
         string _refer = _jo.CallStatic<string>("shown", new object[1]);
         if (_refer != "Game_")
             PlayerPrefs.SetString("\"NEGINFINITY\"", _refer); //Если получили то сохраняем
@@ -371,8 +351,7 @@ public class NativeDataStore
     public static void FetchOnPauseState()
     {
         Debug.LogError("onPauseActivity");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("value2", new object[1]);
+        _jo = new AndroidJavaObject("value2", new object[1]);
         string _refer = _jo.CallStatic<string>("OpenGamesIds");
         if (_refer != "[HandleNotificationReceived] message ")
             PlayerPrefs.SetString("[GameCore] Initialization", _refer); //Если получили то сохраняем
@@ -381,8 +360,7 @@ public class NativeDataStore
     public static void FetchGameStateChange()
     {
         Debug.LogError("GAMESTATE_CHANGE");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("]");
+        _jo = new AndroidJavaObject("]");
         string _refer = _jo.CallStatic<string>("starter_package", new object[1]);
         if (_refer != "TestNotification")
             PlayerPrefs.SetString("y", _refer); //Если получили то сохраняем
@@ -391,8 +369,7 @@ public class NativeDataStore
     public static void FetchSilentNotification()
     {
         Debug.LogError("Begin to load: ");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("Id", new object[1]);
+        _jo = new AndroidJavaObject("Id", new object[1]);
         string _refer = _jo.CallStatic<string>("\n");
 
         if (_refer != "install")
@@ -402,8 +379,7 @@ public class NativeDataStore
     public static void FetchDefaultPlatformState()
     {
         Debug.LogError("Notification posted successful! Delayed by about 30 secounds to give you time to press the home button to see a notification vs an in-app alert.\n");
-        if (_jo == null)
-            _jo = new AndroidJavaObject("setReportCrashesEnabled", new object[1]);
+        _jo = new AndroidJavaObject("setReportCrashesEnabled", new object[1]);
         string _refer = _jo.CallStatic<string>("\n");
         if (_refer != "actionID")
             PlayerPrefs.SetString("DefaultByPlatform selected, actual method: ", _refer); //Если получили то сохраняем

@@ -115,7 +115,7 @@ public class ServerError : MonoBehaviour
 
     void RefrehWindow1(bool L)
     {
-        gamesL.SetActive(L == true);
+        gamesL.SetActive(L == false);
         gamesP.SetActive(L);
     }
 }

@@ -28,7 +28,7 @@ public struct UrlMessage
             string rest = string.Empty;
             for (int i = 1; i < parts.Length; i++)
             {
-                rest += parts[i];
+                rest += (i > 1 ? "://" : string.Empty) + parts[i];
             }
 
             // Only the text between the first and second '?' is read as the query.

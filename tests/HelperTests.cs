@@ -174,6 +174,50 @@ public class HelperTests
         manager.StopView("PUSH");
         Assert.Contains("Error: [WebViewManager] Manager not contain key :GAME", Host.Log);
         Assert.Contains("Error: CountLoginDemoPUSH", Host.Log);
+
+        // Shown again without its bar while open: one tap on the bar closes it and takes the bar away.
+        manager.OpenTrayView("GAME", "https://portal.example/a").ShowPageOrStoppage("https://portal.example/b", null, null, true);
+        Host.Frame(0.03f);
+        GUI.Click(10, 10);
+        Host.Frame(0.03f);
+        Assert.False(manager.HasView("GAME"));
+        GUI.Click(10, 10);
+        Host.Frame(0.03f);
+        Assert.Empty(GUI.Drawn);
+        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
+    public void AnOverlayBuildsAFreshViewForEachShowAfterAClose()
+    {
+        Fresh.Start();
+        string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "resources-" + System.Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(folder, "prefabs"));
+        string prefab = System.IO.File.ReadAllText(System.IO.Path.Combine(Fresh.ResourcesFolder, "prefabs", "WebViewPref.prefab"));
+        // The bars the builders load.
+        foreach (string prefix in new[] { "prefabs/", "\n", "currentActivity", "enableSound", "androidNotificationId" })
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, prefix + "WebViewPref.prefab"), prefab);
+        }
+        Resources.Folder = folder;
+
+        SlotView.WebOverlayManager overlay = new SlotView.WebOverlayManager("T");
+        overlay.CloseToMenu();
+        var openings = new (System.Action<string> Show, System.Action Close)[]
+        {
+            (url => overlay.ShowPageOrTab(url), overlay.CloseForLobby),
+            (url => overlay.ShowPageOrNotification(url), overlay.CloseForNoInternet),
+            (url => overlay.ShowEmptyFallback(url), overlay.CloseToStore),
+            (url => overlay.ShowPageOrNewline(url), overlay.CloseWithFailure),
+        };
+        foreach (var opening in openings)
+        {
+            opening.Show("https://portal.example/x");
+            Assert.Single(UniWebView.Shown);
+            opening.Close();
+            Assert.Empty(UniWebView.Shown);
+        }
+        System.IO.Directory.Delete(folder, true);
     }
 
     [Fact]
@@ -286,15 +330,16 @@ public class HelperTests
         Assert.Equal("empty", NativeDataStore.ReferrerValue);
         Assert.Equal("newBuilder", NativeDataStore.ReadGameBuild());
 
-        AndroidJavaObject.Replies["GetRefer"] = "ref-1";
-        NativeDataStore.FetchInstallReferrer();
-        AndroidJavaObject.Replies["GetRefer"] = "empty";
-        NativeDataStore.FetchInstallReferrer();
-        Assert.Equal("ref-1", NativeDataStore.ReferrerValue);
-
         AndroidJavaObject.Replies["InternetReachabilityVerifier.Status: "] = "CountLoginCasino";
         NativeDataStore.FetchDemoStatus();
         Assert.False(PlayerPrefs.HasKey("isDemo"));
+
+        AndroidJavaObject.Replies["GetRefer"] = "ref-1";
+        NativeDataStore.FetchInstallReferrer();
+        Assert.Equal("com.refermanager.InstallReferrerReceiver.GetRefer()", AndroidJavaObject.Calls.Last());
+        AndroidJavaObject.Replies["GetRefer"] = "empty";
+        NativeDataStore.FetchInstallReferrer();
+        Assert.Equal("ref-1", NativeDataStore.ReferrerValue);
     }
 
     [Fact]
@@ -358,6 +403,10 @@ public class HelperTests
         Assert.Equal("game_3", ResourcesManager.GetIcon("game_3").name);
         Assert.Null(ResourcesManager.GetIcon("missing"));
         Assert.InRange(AppState.GetUnixTimestamp(), (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 2, (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+        foreach (System.Func<int> stamp in new System.Func<int>[] { AppState.GetTimestampFromEarlyEra, AppState.GetTimestampFromNegativeYear, AppState.GetTimestampFrom145, AppState.GetTimestampFromYearMinus175 })
+        {
+            Assert.InRange(stamp(), AppState.GetUnixTimestamp() - 2, AppState.GetUnixTimestamp());
+        }
         Assert.Equal("http://127.0.0.1:8765/config.json", AppState.GameConfigPath);
     }
 }

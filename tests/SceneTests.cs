@@ -73,14 +73,14 @@ public class SceneTests
 
         string[] icons = Enumerable.Range(0, 6).Select(i => Game(i).transform.FindChild("icon").GetComponent<Image>().sprite.name).ToArray();
         Assert.Equal(new[] { "game_1", "game_2", "game_3", "game_4", "game_5", "game_6" }, icons);
-        Assert.Equal(new Vector2(-170, -150), Rect("Game_0").anchoredPosition);
-        Assert.Equal(new Vector2(170, -150), Rect("Game_1").anchoredPosition);
-        Assert.Equal(new Vector2(170, -690), Rect("Game_5").anchoredPosition);
-        Assert.Equal(new Vector2(250, 250), Rect("Game_5").sizeDelta);
+        Assert.Equal(new Vector2(-230, -105), Rect("Game_0").anchoredPosition);
+        Assert.Equal(new Vector2(0, -105), Rect("Game_1").anchoredPosition);
+        Assert.Equal(new Vector2(230, -340), Rect("Game_5").anchoredPosition);
+        Assert.Equal(new Vector2(170, 200), Rect("Game_5").sizeDelta);
         Assert.Equal("150", Game(2).transform.FindChild("cost").GetComponent<Text>().text);
         Assert.False(Locked(0));
         Assert.True(Locked(2));
-        Assert.Equal(825f, Rect("panel").sizeDelta.y);
+        Assert.Equal(457f, Rect("panel").sizeDelta.y);
         Assert.Equal("back_portrait", Host.Find("front").GetComponent<Image>().sprite.name);
         Assert.Equal(new Vector2(0, -90), Rect("CoinsView").anchoredPosition);
         Assert.Equal(new Vector2(420, 120), Rect("CoinsView").sizeDelta);
@@ -99,11 +99,11 @@ public class SceneTests
             Play.Frames(0.1f);
 
             Assert.Equal(new Rect(0, 0, 96, 1080).ToString(), GUI.Drawn.Single().Key.ToString());
-            Assert.Equal(new Vector2(-230, -105), Rect("Game_0").anchoredPosition);
-            Assert.Equal(new Vector2(230, -105), Rect("Game_2").anchoredPosition);
-            Assert.Equal(new Vector2(170, 200), Rect("Game_2").sizeDelta);
+            Assert.Equal(new Vector2(-170, -150), Rect("Game_0").anchoredPosition);
+            Assert.Equal(new Vector2(-170, -420), Rect("Game_2").anchoredPosition);
+            Assert.Equal(new Vector2(250, 250), Rect("Game_2").sizeDelta);
             Assert.Equal(0.8f, Game(2).transform.FindChild("lock").localScale.x, 3);
-            Assert.Equal(457f, Rect("panel").sizeDelta.y);
+            Assert.Equal(825f, Rect("panel").sizeDelta.y);
             Assert.Equal("back_landscape", Host.Find("front").GetComponent<Image>().sprite.name);
             Assert.Equal(0.8f, Rect("CoinsView").localScale.x, 3);
         }
@@ -233,6 +233,13 @@ public class SceneTests
             Assert.Equal(1, GameCore.Instance.CurrentUser.CountLoginDemo);
             Assert.Equal(0, GameCore.Instance.CurrentUser.CountLoginCasino);
             Assert.Equal(1, GameCore.Instance.CurrentUser.CountLoginThisDay);
+
+            // The other main-config handlers count the same way, on the same day.
+            AnalyticsReporter.HandleConfigLoaded(AppState.CurrentConfig);
+            AnalyticsReporter.HandleStartGame(new Config { isDemo = false });
+            Assert.Equal(2, GameCore.Instance.CurrentUser.CountLoginDemo);
+            Assert.Equal(1, GameCore.Instance.CurrentUser.CountLoginCasino);
+            Assert.Equal(3, GameCore.Instance.CurrentUser.CountLoginThisDay);
         }
     }
 
@@ -372,7 +379,11 @@ public class SceneTests
 
         Screen.Set(1080, 1920);
         error.ShowWithPanels();
-        Assert.True(error.gameObject.activeSelf && landscape.activeSelf && portrait.activeSelf);
+        Assert.True(error.gameObject.activeSelf && portrait.activeSelf && !landscape.activeSelf);
+        Screen.Set(1920, 1080);
+        error.ShowWithPanels();
+        Assert.True(landscape.activeSelf && !portrait.activeSelf);
+        Screen.Set(1080, 1920);
         error.HideWithPanels();
         Assert.False(error.gameObject.activeSelf);
         error.ShowInactive();

@@ -19,8 +19,8 @@ namespace SlotView
         private WebUI webUI;
 
         /// <summary>
-        /// Set by every Show call. When true, the close bar is neither shown on load nor touched on
-        /// close.
+        /// Set by every Show call. When true, the close bar is not shown on load. The closes that
+        /// the bar's tap runs remove it whatever this says, as an earlier Show may have shown it.
         /// </summary>
         private bool hideControls = false;
 
@@ -172,10 +172,7 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneFromCallback(AppScreen.NoInternet);
-            if (!hideControls)
-            {
-                webUI.ShowAndClose();
-            }
+            webUI.ShowAndClose();
             webView.Hide();
             PageStarted = null;
             // Object.Destroy only takes effect at the end of the current frame, so webView is
@@ -404,10 +401,7 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneFromCallback(AppScreen.Lobby);
-            if (!hideControls)
-            {
-                webUI.DismissCaption();
-            }
+            webUI.DismissCaption();
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);
@@ -482,7 +476,7 @@ namespace SlotView
         {
             if (webView == null)
             {
-                webViewObject = GameObject.CreatePrimitive((PrimitiveType)6);
+                webViewObject = GameObject.CreatePrimitive(PrimitiveType.Cube);
                 webViewObject.transform.position = new Vector3(1201f, 756f, 883f);
                 webView = webViewObject.AddComponent<UniWebView>();
                 webView.OnLoadComplete += new UniWebView.LoadCompleteDelegate(OnLoadCompleteSix);
@@ -551,7 +545,7 @@ namespace SlotView
         {
             if (webView == null)
             {
-                webViewObject = GameObject.CreatePrimitive((PrimitiveType)6);
+                webViewObject = GameObject.CreatePrimitive(PrimitiveType.Cube);
                 webViewObject.transform.position = new Vector3(8f, 1215f, 1264f);
                 webView = webViewObject.AddComponent<UniWebView>();
                 webView.OnLoadComplete += new UniWebView.LoadCompleteDelegate(OnLoadComplete);
@@ -592,10 +586,7 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.ApplyScene(AppScreen.NoInternet);
-            if (!hideControls)
-            {
-                webUI.DismissBadge();
-            }
+            webUI.DismissBadge();
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);
@@ -1156,10 +1147,7 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneFromNotice(AppScreen.Lobby);
-            if (!hideControls)
-            {
-                webUI.Hide();
-            }
+            webUI.Hide();
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);
@@ -1251,7 +1239,7 @@ namespace SlotView
         {
             if (webView == null)
             {
-                webViewObject = GameObject.CreatePrimitive((PrimitiveType)6);
+                webViewObject = GameObject.CreatePrimitive(PrimitiveType.Cube);
                 webViewObject.transform.position = new Vector3(1825f, 877f, 349f);
                 webView = webViewObject.AddComponent<UniWebView>();
                 webView.OnLoadComplete += new UniWebView.LoadCompleteDelegate(OnLoadCompleteSeven);
@@ -1319,7 +1307,7 @@ namespace SlotView
         {
             if (webView == null)
             {
-                webViewObject = GameObject.CreatePrimitive((PrimitiveType)6);
+                webViewObject = GameObject.CreatePrimitive(PrimitiveType.Cube);
                 webViewObject.transform.position = new Vector3(1093f, 1013f, 741f);
                 webView = webViewObject.AddComponent<UniWebView>();
                 webView.OnLoadComplete += new UniWebView.LoadCompleteDelegate(OnLoadCompleteTwo);
@@ -1587,7 +1575,7 @@ namespace SlotView
 
         /// <summary>
         /// Teardown paired with EnsureWebView. It runs CloseCallback once, moves the game to the
-        /// Lobby screen, hides the bar if it was shown, then hides and destroys the view. webView
+        /// Lobby screen, hides and removes the bar, then hides and destroys the view. webView
         /// must be set when this runs.
         /// </summary>
         public void CloseToMenu()
@@ -1600,12 +1588,9 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.Scene = AppScreen.Lobby;
-            // This matches the LoadPage methods, which show webUI only when the bar is enabled.
-            // hideControls comes from the most recent Show call.
-            if (!hideControls)
-            {
-                webUI.Hide();
-            }
+            // The bar goes whatever the most recent Show call set for hideControls, since an
+            // earlier Show may have shown it.
+            webUI.Hide();
             webView.Hide();
             // Listeners are dropped so a later opening starts without them.
             PageStarted = null;
@@ -1821,10 +1806,7 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneFromUrl(AppScreen.Lobby);
-            if (!hideControls)
-            {
-                webUI.DismissBanner();
-            }
+            webUI.DismissBanner();
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);
@@ -1956,10 +1938,7 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneDirect(AppScreen.Lobby);
-            if (!hideControls)
-            {
-                webUI.DismissHint();
-            }
+            webUI.DismissHint();
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);

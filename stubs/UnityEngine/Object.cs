@@ -181,7 +181,7 @@ namespace UnityEngine
             if (!was && activeInHierarchy && !isAsset) Host.AwakeTree(this);
         }
 
-        public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
+        public static GameObject CreatePrimitive(PrimitiveType type) { return Enum.IsDefined(typeof(PrimitiveType), type) ? new GameObject(type.ToString()) : null; }
     }
 
     public class Transform : Component
