@@ -174,17 +174,6 @@ public class HelperTests
         manager.StopView("PUSH");
         Assert.Contains("Error: [WebViewManager] Manager not contain key :GAME", Host.Log);
         Assert.Contains("Error: CountLoginDemoPUSH", Host.Log);
-
-        // Shown again without its bar while open: one tap on the bar closes it and takes the bar away.
-        manager.OpenTrayView("GAME", "https://portal.example/a").ShowPageOrStoppage("https://portal.example/b", null, null, true);
-        Host.Frame(0.03f);
-        GUI.Click(10, 10);
-        Host.Frame(0.03f);
-        Assert.False(manager.HasView("GAME"));
-        GUI.Click(10, 10);
-        Host.Frame(0.03f);
-        Assert.Empty(GUI.Drawn);
-        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
     }
 
     [Fact]

@@ -19,8 +19,8 @@ namespace SlotView
         private WebUI webUI;
 
         /// <summary>
-        /// Set by every Show call. When true, the close bar is not shown on load. The closes that
-        /// the bar's tap runs remove it whatever this says, as an earlier Show may have shown it.
+        /// Set by every Show call. When true, the close bar is not shown on load, and on close only
+        /// CloseToMenu takes it away, as an earlier Show may have shown it.
         /// </summary>
         private bool hideControls = false;
 
@@ -172,7 +172,10 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneFromCallback(AppScreen.NoInternet);
-            webUI.ShowAndClose();
+            if (!hideControls)
+            {
+                webUI.ShowAndClose();
+            }
             webView.Hide();
             PageStarted = null;
             // Object.Destroy only takes effect at the end of the current frame, so webView is
@@ -401,7 +404,10 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneFromCallback(AppScreen.Lobby);
-            webUI.DismissCaption();
+            if (!hideControls)
+            {
+                webUI.DismissCaption();
+            }
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);
@@ -586,7 +592,10 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.ApplyScene(AppScreen.NoInternet);
-            webUI.DismissBadge();
+            if (!hideControls)
+            {
+                webUI.DismissBadge();
+            }
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);
@@ -1147,7 +1156,10 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneFromNotice(AppScreen.Lobby);
-            webUI.Hide();
+            if (!hideControls)
+            {
+                webUI.Hide();
+            }
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);
@@ -1806,7 +1818,10 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneFromUrl(AppScreen.Lobby);
-            webUI.DismissBanner();
+            if (!hideControls)
+            {
+                webUI.DismissBanner();
+            }
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);
@@ -1938,7 +1953,10 @@ namespace SlotView
                 CloseCallback = null;
             }
             GameCore.SetSceneDirect(AppScreen.Lobby);
-            webUI.DismissHint();
+            if (!hideControls)
+            {
+                webUI.DismissHint();
+            }
             webView.Hide();
             PageStarted = null;
             Object.Destroy(webViewObject);
