@@ -88,22 +88,22 @@ public class AppState
 
     public static int GetTimestampFromEarlyEra()
     {
-        return (int) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+        return GetUnixTimestamp();
     }
 
     public static int GetTimestampFromNegativeYear()
     {
-        return (int) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+        return GetUnixTimestamp();
     }
 
     public static int GetTimestampFrom145()
     {
-        return (int) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+        return GetUnixTimestamp();
     }
 
     public static int GetTimestampFromYearMinus175()
     {
-        return (int) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+        return GetUnixTimestamp();
     }
 
     /// <summary>
