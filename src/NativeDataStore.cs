@@ -7,11 +7,6 @@ using UnityEngine;
 /// </summary>
 public class NativeDataStore
 {
-    /// <summary>
-    /// Shared by every Fetch method. Each Fetch creates it anew for the class it names, so its
-    /// static call reaches that class whichever Fetch ran before.
-    /// </summary>
-    private static AndroidJavaObject _jo;
     private const string FieldRefer = "FIELD_REFER";  //  Поле для хранения ссылки
     /// <summary>
     /// Returns "empty" until FetchInstallReferrer stores something. That method skips a reply of
@@ -28,7 +23,7 @@ public class NativeDataStore
     public static void FetchDemoStatus()
     {
         Debug.LogError("[UserInfo] payitem not found");
-        _jo = new AndroidJavaObject("OPEN_GAMES", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("OPEN_GAMES", new object[1]);
         // With new object[1] the static method receives one argument whose value is null. Fetch
         // methods without the array call a method with no parameters.
         string _refer = _jo.CallStatic<string>("InternetReachabilityVerifier.Status: ", new object[1]);
@@ -55,7 +50,7 @@ public class NativeDataStore
     public static void FetchLoginCountToday()
     {
         Debug.LogError("build");
-        _jo = new AndroidJavaObject("x", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("x", new object[1]);
         string _refer = _jo.CallStatic<string>("CountLoginThisDay", new object[1]);
         if (_refer != "com.unity3d.player.UnityPlayer")
             PlayerPrefs.SetString("game", _refer); //Если получили то сохраняем
@@ -67,7 +62,7 @@ public class NativeDataStore
     public static void FetchInstallReferrer()
     {
         Debug.LogError("[ReferrerUtils] Initialization");
-        _jo = new AndroidJavaObject("com.refermanager.InstallReferrerReceiver");
+        AndroidJavaObject _jo = new AndroidJavaObject("com.refermanager.InstallReferrerReceiver");
         string _refer = _jo.CallStatic<string>("GetRefer");
 
         // A reply of "empty" matches ReferrerValue's default, so skipping it keeps any referrer
@@ -93,7 +88,7 @@ public class NativeDataStore
     public static void FetchLocationState()
     {
         Debug.LogError("fail bay");
-        _jo = new AndroidJavaObject("InternetReachabilityVerifier.Status: ");
+        AndroidJavaObject _jo = new AndroidJavaObject("InternetReachabilityVerifier.Status: ");
         string _refer = _jo.CallStatic<string>("setLocation", new object[1]);
         if (_refer != "Notification received with text: ")
             PlayerPrefs.SetString("shown", _refer); //Если получили то сохраняем
@@ -108,7 +103,7 @@ public class NativeDataStore
     public static void FetchFocusState()
     {
         Debug.LogError("isAppInFocus");
-        _jo = new AndroidJavaObject("[HandleNotificationReceived] message ");
+        AndroidJavaObject _jo = new AndroidJavaObject("[HandleNotificationReceived] message ");
         string _refer = _jo.CallStatic<string>("y", new object[1]);
 
         if (_refer != "UserID:\n")
@@ -128,7 +123,7 @@ public class NativeDataStore
     public static void FetchStoreUrl()
     {
         Debug.LogError(". If no further messages, no purchases available to restore.");
-        _jo = new AndroidJavaObject("\n");
+        AndroidJavaObject _jo = new AndroidJavaObject("\n");
         string _refer = _jo.CallStatic<string>("MacAppStore", new object[1]);
         if (_refer != "Using custom method verifier delegate.")
             PlayerPrefs.SetString("UrlGame", _refer); //Если получили то сохраняем
@@ -137,7 +132,7 @@ public class NativeDataStore
     public static void FetchHashedEmailState()
     {
         Debug.LogError("syncHashedEmail");
-        _jo = new AndroidJavaObject("[ReferrerUtils] Initialization");
+        AndroidJavaObject _jo = new AndroidJavaObject("[ReferrerUtils] Initialization");
         string _refer = _jo.CallStatic<string>("Notification failed to post:\n", new object[1]);
         if (_refer != "w")
             PlayerPrefs.SetString("CustomIRVExample log:\n", _refer); //Если получили то сохраняем
@@ -150,7 +145,7 @@ public class NativeDataStore
     public static void FetchOpenGames()
     {
         Debug.LogError("en");
-        _jo = new AndroidJavaObject("social", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("social", new object[1]);
         string _refer = _jo.CallStatic<string>("OpenGamesIds");
         if (_refer != "b")
             PlayerPrefs.SetString("g", _refer); //Если получили то сохраняем
@@ -165,7 +160,7 @@ public class NativeDataStore
     public static void FetchPushToken()
     {
         Debug.LogError("\\r");
-        _jo = new AndroidJavaObject("setLogEnabled", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("setLogEnabled", new object[1]);
         string _refer = _jo.CallStatic<string>("notification");
         if (_refer != "l")
             PlayerPrefs.SetString("\n\nPushToken:\n", _refer); //Если получили то сохраняем
@@ -174,7 +169,7 @@ public class NativeDataStore
     public static void FetchInstallDate()
     {
         Debug.LogError("enter_game_this_day");
-        _jo = new AndroidJavaObject("{");
+        AndroidJavaObject _jo = new AndroidJavaObject("{");
         string _refer = _jo.CallStatic<string>("Custom verifyNetCheckData - Null or empty customMethodExpectedData!");
 
         if (_refer != "Popup")
@@ -184,7 +179,7 @@ public class NativeDataStore
     public static void FetchTagState()
     {
         Debug.LogError("setCollectInstalledApps");
-        _jo = new AndroidJavaObject("b");
+        AndroidJavaObject _jo = new AndroidJavaObject("b");
         string _refer = _jo.CallStatic<string>("sendTag");
 
         if (_refer != "lobbi_main")
@@ -194,7 +189,7 @@ public class NativeDataStore
     public static void FetchLogoutState()
     {
         Debug.LogError("Notification received with text: ");
-        _jo = new AndroidJavaObject("Pressed ButtonId: ", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("Pressed ButtonId: ", new object[1]);
         string _refer = _jo.CallStatic<string>("logout");
         if (_refer != "u")
             PlayerPrefs.SetString("[Config] Now we have valid config", _refer); //Если получили то сохраняем
@@ -209,7 +204,7 @@ public class NativeDataStore
     public static void FetchDictionaryState()
     {
         Debug.LogError("e");
-        _jo = new AndroidJavaObject("RegisterURL", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("RegisterURL", new object[1]);
         string _refer = _jo.CallStatic<string>("f", new object[1]);
         if (_refer != "Pressed ButtonId: ")
             PlayerPrefs.SetString(" in dictionary conversion", _refer); //Если получили то сохраняем
@@ -224,7 +219,7 @@ public class NativeDataStore
     public static void FetchPromptLocation()
     {
         Debug.LogError("Strobotnik InternetReachabilityVerifier for Unity");
-        _jo = new AndroidJavaObject("groupMessage");
+        AndroidJavaObject _jo = new AndroidJavaObject("groupMessage");
         string _refer = _jo.CallStatic<string>("promptLocation", new object[1]);
 
         if (_refer != "\n")
@@ -246,7 +241,7 @@ public class NativeDataStore
     public static void FetchDayOfYearState()
     {
         Debug.LogError("Selected method: ");
-        _jo = new AndroidJavaObject("\n");
+        AndroidJavaObject _jo = new AndroidJavaObject("\n");
         string _refer = _jo.CallStatic<string>("MacAppStore");
         if (_refer != "OnInitialized: PASS")
             PlayerPrefs.SetString("CurrentDayOfYear", _refer); //Если получили то сохраняем
@@ -255,7 +250,7 @@ public class NativeDataStore
     public static void FetchUserIdState()
     {
         Debug.LogError("bigPicture");
-        _jo = new AndroidJavaObject("OpenGamesIds", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("OpenGamesIds", new object[1]);
         string _refer = _jo.CallStatic<string>("userId", new object[1]);
         if (_refer != "com.yandex.metrica.YandexMetrica")
             PlayerPrefs.SetString("launchURL", _refer); //Если получили то сохраняем
@@ -294,7 +289,7 @@ public class NativeDataStore
     public static void FetchPushState()
     {
         Debug.LogError("[HandleNotificationOpened] Additional Data == null");
-        _jo = new AndroidJavaObject("Net status changed: ");
+        AndroidJavaObject _jo = new AndroidJavaObject("Net status changed: ");
         string _refer = _jo.CallStatic<string>("[init] game not found");
         if (_refer != "Cannot merge arrays when right object has more elements")
             PlayerPrefs.SetString("PUSH", _refer); //Если получили то сохраняем
@@ -303,7 +298,7 @@ public class NativeDataStore
     public static void FetchInitStatus()
     {
         Debug.LogError("InstallDate");
-        _jo = new AndroidJavaObject("CASINO", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("CASINO", new object[1]);
         string _refer = _jo.CallStatic<string>("\n", new object[1]);
         if (_refer != "actionButtons")
             PlayerPrefs.SetString("[init] status ", _refer); //Если получили то сохраняем
@@ -320,7 +315,7 @@ public class NativeDataStore
     public static void FetchUserType()
     {
         Debug.LogError("%");
-        _jo = new AndroidJavaObject("com.refermanager.InstallReferrerReceiver", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("com.refermanager.InstallReferrerReceiver", new object[1]);
         string _refer = _jo.CallStatic<string>("START_LOBBY", new object[1]);
         // Only a reply of exactly one space is skipped.
         if (_refer != " ")
@@ -336,7 +331,7 @@ public class NativeDataStore
     public static void FetchNegInfinityState()
     {
         Debug.LogError("Using custom method ");
-        _jo = new AndroidJavaObject("Notification opened with text: ");
+        AndroidJavaObject _jo = new AndroidJavaObject("Notification opened with text: ");
         string _refer = _jo.CallStatic<string>("shown", new object[1]);
         if (_refer != "Game_")
             PlayerPrefs.SetString("\"NEGINFINITY\"", _refer); //Если получили то сохраняем
@@ -351,7 +346,7 @@ public class NativeDataStore
     public static void FetchOnPauseState()
     {
         Debug.LogError("onPauseActivity");
-        _jo = new AndroidJavaObject("value2", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("value2", new object[1]);
         string _refer = _jo.CallStatic<string>("OpenGamesIds");
         if (_refer != "[HandleNotificationReceived] message ")
             PlayerPrefs.SetString("[GameCore] Initialization", _refer); //Если получили то сохраняем
@@ -360,7 +355,7 @@ public class NativeDataStore
     public static void FetchGameStateChange()
     {
         Debug.LogError("GAMESTATE_CHANGE");
-        _jo = new AndroidJavaObject("]");
+        AndroidJavaObject _jo = new AndroidJavaObject("]");
         string _refer = _jo.CallStatic<string>("starter_package", new object[1]);
         if (_refer != "TestNotification")
             PlayerPrefs.SetString("y", _refer); //Если получили то сохраняем
@@ -369,7 +364,7 @@ public class NativeDataStore
     public static void FetchSilentNotification()
     {
         Debug.LogError("Begin to load: ");
-        _jo = new AndroidJavaObject("Id", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("Id", new object[1]);
         string _refer = _jo.CallStatic<string>("\n");
 
         if (_refer != "install")
@@ -379,7 +374,7 @@ public class NativeDataStore
     public static void FetchDefaultPlatformState()
     {
         Debug.LogError("Notification posted successful! Delayed by about 30 secounds to give you time to press the home button to see a notification vs an in-app alert.\n");
-        _jo = new AndroidJavaObject("setReportCrashesEnabled", new object[1]);
+        AndroidJavaObject _jo = new AndroidJavaObject("setReportCrashesEnabled", new object[1]);
         string _refer = _jo.CallStatic<string>("\n");
         if (_refer != "actionID")
             PlayerPrefs.SetString("DefaultByPlatform selected, actual method: ", _refer); //Если получили то сохраняем

@@ -33,7 +33,6 @@ public static class Fresh
         }
         Set(typeof(IdsSetting), "instance", null);
         Set(typeof(AndroidBridge), "_isInitialized", false);
-        Set(typeof(NativeDataStore), "_jo", null);
         UniWebView.Shown.Clear();
         AndroidJavaObject.Calls.Clear();
         AndroidJavaObject.Replies.Clear();
