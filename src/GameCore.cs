@@ -93,9 +93,9 @@ public class GameCore : MonoBehaviour
 	IEnumerator Start()
 	{
 		yield return new WaitForEndOfFrame();
-		EventBus.Watch(EventBus.LoadMainConfigEvent, new EventBus.EventCallback(OnLoadMainConfig));
 		if (instance == null)
 		{
+			EventBus.Watch(EventBus.LoadMainConfigEvent, new EventBus.EventCallback(OnLoadMainConfig));
 			instance = this;
 			UpdateOrientation();
 			gameController.Initialization(exampleOrientation);
@@ -112,7 +112,6 @@ public class GameCore : MonoBehaviour
 		}
 		else
 		{
-			EventBus.Unlink(EventBus.LoadMainConfigEvent, new EventBus.EventCallback(OnLoadMainConfig));
 			Destroy(gameObject);
 		}
 	}
