@@ -166,7 +166,7 @@ public class HelperTests
         Assert.Single(UniWebView.Shown);
 
         manager.FocusView("GAME");
-        Play.Frames(0.1f);
+        Phone.Run(0.1f);
         Assert.False(manager.HasView("GAME"));
         Assert.Empty(UniWebView.Shown);
 

@@ -75,14 +75,9 @@ public sealed class ConfigServer : IDisposable
     }
 }
 
-/// <summary>Frames as the example's phone runs them, in real time, so HTTP replies come in on time.</summary>
+/// <summary>Waits in frames as the example's phone runs them, in real time, so HTTP replies come in on time.</summary>
 public static class Play
 {
-    public static void Frames(float seconds)
-    {
-        Phone.Run(seconds);
-    }
-
     public static bool Until(Func<bool> condition, float seconds = 10f)
     {
         float end = Time.time + seconds;

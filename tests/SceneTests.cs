@@ -31,7 +31,7 @@ public class SceneTests
         using (ConfigServer server = new ConfigServer())
         {
             Fresh.Scene(server.Url, server.ConfigUrl);
-            Play.Frames(0.1f);
+            Phone.Run(0.1f);
             Assert.True(Host.Find("LoaderView").activeSelf);
             Assert.StartsWith("Loading ", Text("label"));
             Assert.Equal(6, Host.Objects.Count(go => go.name.StartsWith("Game_")));
@@ -46,7 +46,7 @@ public class SceneTests
     {
         OfflineScene();
         EventBus.Dispatch(EventBus.LoadMainConfigEvent, new Config { isDemo = false });
-        Play.Frames(1.8f - Time.time);
+        Phone.Run(1.8f - Time.time);
         Assert.True(Host.Find("LoaderView").activeSelf);
         Assert.True(Play.Until(() => !Host.Find("LoaderView").activeSelf, 1f));
         Assert.True(Time.time >= 2f);
@@ -58,7 +58,7 @@ public class SceneTests
         foreach (string trigger in new[] { "validation", "failed" })
         {
             OfflineScene();
-            Play.Frames(1f - Time.time);
+            Phone.Run(1f - Time.time);
             if (trigger == "validation") EventBus.Dispatch(EventBus.SuccessValidationEvent, null);
             else EventBus.Dispatch(EventBus.LoadMainConfigEvent, null);
             Assert.True(Play.Until(() => !Host.Find("LoaderView").activeSelf, 0.6f), trigger);
@@ -96,7 +96,7 @@ public class SceneTests
             Assert.Equal(1080f, GUI.Drawn.Single().Key.width);
 
             Screen.Set(1920, 1080);
-            Play.Frames(0.1f);
+            Phone.Run(0.1f);
 
             Assert.Equal(new Rect(0, 0, 96, 1080).ToString(), GUI.Drawn.Single().Key.ToString());
             Assert.Equal(new Vector2(-170, -150), Rect("Game_0").anchoredPosition);
@@ -155,7 +155,7 @@ public class SceneTests
                 if (way == "back") Input.Press(KeyCode.Escape);
                 if (way == "bar") GUI.Click(500, 40);
                 if (way == "page") Assert.True(UniWebView.Shown.Single().RequestClose());
-                Play.Frames(0.1f);
+                Phone.Run(0.1f);
 
                 Assert.Equal(AppScreen.Lobby, GameCore.Scene);
                 Assert.True(Host.Find("Lobby").activeSelf, way);
@@ -174,7 +174,7 @@ public class SceneTests
         Assert.Equal(AppScreen.NoInternet, GameCore.Scene);
 
         Input.Press(KeyCode.Escape);
-        Play.Frames(0.1f);
+        Phone.Run(0.1f);
         Assert.Single(UniWebView.Shown);
     }
 
@@ -189,7 +189,7 @@ public class SceneTests
                 Fresh.Set(IdsSetting.Instance, "isValidationURL", validation);
                 Tap("Game_0");
                 UniWebView.Shown.Single().GoTo("https://portal.example/blocked/offer");
-                Play.Frames(0.1f);
+                Phone.Run(0.1f);
 
                 Assert.Equal(validation, UniWebView.Shown.Count == 0);
                 Assert.Equal(validation ? AppScreen.Lobby : AppScreen.Slots, GameCore.Scene);
@@ -208,13 +208,13 @@ public class SceneTests
             UniWebView page = UniWebView.Shown.Single();
 
             page.GoTo("https://casino.example/autologin?u=1");
-            Play.Frames(0.1f);
+            Phone.Run(0.1f);
             page.GoTo("https://casino.example/autologin?u=2");
-            Play.Frames(0.1f);
+            Phone.Run(0.1f);
             Assert.Equal("https://casino.example/autologin?u=1", GameCore.Instance.CurrentUser.RegisterURL);
 
             page.GoTo("https://casino.example/logout");
-            Play.Frames(0.1f);
+            Phone.Run(0.1f);
             Assert.Equal(string.Empty, GameCore.Instance.CurrentUser.RegisterURL);
         }
     }
@@ -226,7 +226,7 @@ public class SceneTests
         {
             Play.Online(server);
             Assert.True(Play.Until(() => AppState.CurrentConfig != null));
-            Play.Frames(1.5f);
+            Phone.Run(1.5f);
 
             Assert.True(AppState.CurrentConfig.isDemo);
             Assert.Empty(UniWebView.Shown);
@@ -253,7 +253,7 @@ public class SceneTests
                 Fresh.Scene(server.Url, server.ConfigUrl);
                 PlayerPrefs.SetString("user_info", "{\"RegisterURL\": \"" + held + "\"}");
                 Assert.True(Play.Until(() => AppState.CurrentConfig != null));
-                Play.Frames(0.8f);
+                Phone.Run(0.8f);
                 Assert.Empty(UniWebView.Shown);
 
                 Assert.True(Play.Until(() => UniWebView.Shown.Count == 1, 0.5f));
@@ -274,7 +274,7 @@ public class SceneTests
             Fresh.Scene(server.Url, server.ConfigUrl);
             AppState.PendingText = " https://push.example/offer ";
             Assert.True(Play.Until(() => UniWebView.Shown.Count == 1));
-            Play.Frames(0.2f);
+            Phone.Run(0.2f);
 
             Assert.Equal("https://push.example/offer", UniWebView.Shown.Single().url);
             Assert.True(GameCore.Instance.WebView.HasView("PUSH"));
@@ -371,7 +371,7 @@ public class SceneTests
         Assert.True(error.gameObject.activeSelf);
         Assert.True(portrait.activeSelf && !landscape.activeSelf);
         Screen.Set(1920, 1080);
-        Play.Frames(0.1f);
+        Phone.Run(0.1f);
         Assert.True(landscape.activeSelf && !portrait.activeSelf);
 
         error.Hide();
@@ -396,7 +396,7 @@ public class SceneTests
     {
         OfflineScene();
         Tap("buy");
-        Play.Frames(0.5f);
+        Phone.Run(0.5f);
         Assert.Equal("0", Text("coins"));
 
         Host.Find("CoinsView").GetComponent<CoinsView>().CallBackBuy(null);
@@ -421,7 +421,7 @@ public class SceneTests
     {
         OfflineScene();
         float start = Time.time;
-        Play.Frames(1f);
+        Phone.Run(1f);
         GameObject cube = Host.Find("UniWebViewCube");
 
         Host.SendMessage(cube, "OnCollisionEnter", new Collision(Host.Find("Lobby")));
