@@ -42,6 +42,9 @@ public class UniWebView : MonoBehaviour
     private string pendingComplete;
     private int screen;
 
+    /// <summary>The screen size as one number, to see when it changes.</summary>
+    private static int ScreenKey { get { return Screen.width * 100000 + Screen.height; } }
+
     public void Load()
     {
         pendingBegin = url;
@@ -77,7 +80,7 @@ public class UniWebView : MonoBehaviour
 
     private void Update()
     {
-        if (Shown.Contains(this) && screen != Screen.width * 100000 + Screen.height) AskInsets();
+        if (Shown.Contains(this) && screen != ScreenKey) AskInsets();
         if (pendingComplete != null)
         {
             pendingComplete = null;
@@ -99,7 +102,7 @@ public class UniWebView : MonoBehaviour
 
     private void AskInsets()
     {
-        screen = Screen.width * 100000 + Screen.height;
+        screen = ScreenKey;
         DeviceOrientation orientation = Screen.height > Screen.width ? DeviceOrientation.Portrait : DeviceOrientation.LandScape;
         if (InsetsForScreenOreitation != null) Insets = InsetsForScreenOreitation(this, orientation);
     }
