@@ -3,9 +3,9 @@ public class ConfigMessageHandler {
         Config config = null;
         if (message.Status == HttpStatus.OK) {
             string data = TextDecoder.ConvertWithKey5(message.Text);
-            ConfigNode result = ConfigNode.bgl(data, -2, false, false);
-            if (!result.dqi) {
-                if (result.bew("game")) {
+            ConfigNode result = ConfigNode.Parse(data, -2, false, false);
+            if (!result.IsNull) {
+                if (result.HasChild("game")) {
                     config = GameConfigLoader.ParseConfigByKeys(result["game"].ToString());
                     // Only the demo flag is compared; when it matches, this returns before the
                     // dispatch below, so listeners get no event.

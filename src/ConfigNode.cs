@@ -18,7 +18,7 @@ public class ConfigNode
     private readonly List<string> keys = new List<string>();
     private readonly List<ConfigNode> items = new List<ConfigNode>();
 
-    /// <summary>Parses text; a text that is not JSON gives a node whose dqi is true.</summary>
+    /// <summary>Parses text; a text that is not JSON gives a node whose IsNull is true.</summary>
     public static ConfigNode Parse(string text, int maxDepth = -2, bool storeExcessLevels = false, bool strict = false)
     {
         try
@@ -34,10 +34,8 @@ public class ConfigNode
         }
     }
 
-    public static ConfigNode bgl(string text, int maxDepth = -2, bool storeExcessLevels = false, bool strict = false) => Parse(text, maxDepth, storeExcessLevels, strict);
-
     /// <summary>An empty node; it becomes an object or an array with its first field or item.</summary>
-    public static ConfigNode bgl() => new ConfigNode();
+    public static ConfigNode Create() => new ConfigNode();
 
     private static ConfigNode FromElement(JsonElement element)
     {
@@ -88,40 +86,30 @@ public class ConfigNode
 
     public bool HasChild(string key) => keys.Contains(key);
 
-    public bool bew(string key) => HasChild(key);
-
     public string String => text;
 
-    public string ben => String;
-
     public float FloatValue => (float)number;
-
-    public float dqd => FloatValue;
 
     public bool BoolValue => flag;
 
     /// <summary>The items of an array or the values of an object.</summary>
     public List<ConfigNode> Childs => items;
 
-    public List<ConfigNode> bem => Childs;
-
     /// <summary>True when the text did not parse or is JSON null.</summary>
-    public bool dqi => failed || kind == JObjectKind.Null;
+    public bool IsNull => failed || kind == JObjectKind.Null;
 
-    public void bfi(string key, string value) => AddField(key, new ConfigNode { kind = JObjectKind.String, text = value });
+    public void AddField(string key, string value) => AddField(key, new ConfigNode { kind = JObjectKind.String, text = value });
 
-    public void bfi(string key, int value) => AddField(key, new ConfigNode { kind = JObjectKind.Number, number = value });
-
-    public void bfi(string key, ConfigNode value) => AddField(key, value);
+    public void AddField(string key, int value) => AddField(key, new ConfigNode { kind = JObjectKind.Number, number = value });
 
     /// <summary>Appends a number; the node becomes an array.</summary>
-    public void beu(int value)
+    public void Append(int value)
     {
         kind = JObjectKind.Array;
         items.Add(new ConfigNode { kind = JObjectKind.Number, number = value });
     }
 
-    private void AddField(string key, ConfigNode value)
+    public void AddField(string key, ConfigNode value)
     {
         kind = JObjectKind.Object;
         keys.Add(key);

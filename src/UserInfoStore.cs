@@ -5,43 +5,43 @@ public class UserInfoStore
         if (UnityEngine.PlayerPrefs.HasKey(PrefsKey))
         {
             string text = UnityEngine.PlayerPrefs.GetString(PrefsKey);
-            ConfigNode node = ConfigNode.bgl(text, -2, false, false);
+            ConfigNode node = ConfigNode.Parse(text, -2, false, false);
             UserInfo userInfo = new UserInfo();
             // Each field is copied only if its key is present, so a stored profile missing a key
             // keeps that field's UserInfo default.
-            if (node.bew("InstallDate"))
+            if (node.HasChild("InstallDate"))
             {
-                userInfo.InstallDate = node["InstallDate"].ben;
+                userInfo.InstallDate = node["InstallDate"].String;
             }
-            if (node.bew("Coins"))
+            if (node.HasChild("Coins"))
             {
-                userInfo.Coins = (int)node["Coins"].dqd;
+                userInfo.Coins = (int)node["Coins"].FloatValue;
             }
-            if (node.bew("CountLoginDemo"))
+            if (node.HasChild("CountLoginDemo"))
             {
-                userInfo.CountLoginDemo = (int)node["CountLoginDemo"].dqd;
+                userInfo.CountLoginDemo = (int)node["CountLoginDemo"].FloatValue;
             }
-            if (node.bew("CountLoginCasino"))
+            if (node.HasChild("CountLoginCasino"))
             {
-                userInfo.CountLoginCasino = (int)node["CountLoginCasino"].dqd;
+                userInfo.CountLoginCasino = (int)node["CountLoginCasino"].FloatValue;
             }
-            if (node.bew("CountLoginThisDay"))
+            if (node.HasChild("CountLoginThisDay"))
             {
-                userInfo.CountLoginThisDay = (int)node["CountLoginThisDay"].dqd;
+                userInfo.CountLoginThisDay = (int)node["CountLoginThisDay"].FloatValue;
             }
-            if (node.bew("CurrentDayOfYear"))
+            if (node.HasChild("CurrentDayOfYear"))
             {
-                userInfo.CurrentDayOfYear = (int)node["CurrentDayOfYear"].dqd;
+                userInfo.CurrentDayOfYear = (int)node["CurrentDayOfYear"].FloatValue;
             }
-            if (node.bew("RegisterURL"))
+            if (node.HasChild("RegisterURL"))
             {
-                userInfo.RegisterURL = node["RegisterURL"].ben;
+                userInfo.RegisterURL = node["RegisterURL"].String;
             }
-            if (node.bew("OpenGamesIds"))
+            if (node.HasChild("OpenGamesIds"))
             {
                 UserInfoStore.GameIdReader reader = new UserInfoStore.GameIdReader();
                 reader.GameIds = new System.Collections.Generic.List<int>();
-                node["OpenGamesIds"].bem.ForEach(new System.Action<ConfigNode>(reader.AddIdEntryFennel));
+                node["OpenGamesIds"].Childs.ForEach(new System.Action<ConfigNode>(reader.AddGameId));
                 userInfo.OpenGamesIds = reader.GameIds;
             }
             return userInfo;
@@ -58,22 +58,22 @@ public class UserInfoStore
 
     public static void WriteProfileAllFields(UserInfo oUser)
     {
-        ConfigNode node = ConfigNode.bgl();
-        node.bfi("InstallDate", oUser.InstallDate);
-        node.bfi("Coins", oUser.Coins);
-        node.bfi("CountLoginDemo", oUser.CountLoginDemo);
-        node.bfi("CountLoginCasino", oUser.CountLoginCasino);
-        node.bfi("CountLoginThisDay", oUser.CountLoginThisDay);
-        node.bfi("CurrentDayOfYear", oUser.CurrentDayOfYear);
-        node.bfi("RegisterURL", oUser.RegisterURL);
+        ConfigNode node = ConfigNode.Create();
+        node.AddField("InstallDate", oUser.InstallDate);
+        node.AddField("Coins", oUser.Coins);
+        node.AddField("CountLoginDemo", oUser.CountLoginDemo);
+        node.AddField("CountLoginCasino", oUser.CountLoginCasino);
+        node.AddField("CountLoginThisDay", oUser.CountLoginThisDay);
+        node.AddField("CurrentDayOfYear", oUser.CurrentDayOfYear);
+        node.AddField("RegisterURL", oUser.RegisterURL);
         // An empty list writes no "OpenGamesIds" key. Reading it back then leaves OpenGamesIds at
         // the UserInfo default.
         if (oUser.OpenGamesIds.Count > 0)
         {
             UserInfoStore.GameIdWriter writer = new UserInfoStore.GameIdWriter();
-            writer.Container = ConfigNode.bgl();
-            oUser.OpenGamesIds.ForEach(new System.Action<int>(writer.AppendGameIdAmber));
-            node.bfi("OpenGamesIds", writer.Container);
+            writer.Container = ConfigNode.Create();
+            oUser.OpenGamesIds.ForEach(new System.Action<int>(writer.AppendGameId));
+            node.AddField("OpenGamesIds", writer.Container);
         }
         UnityEngine.Debug.LogError(node.ToString());
         // The whole profile replaces the previous value under the key each time.
@@ -86,9 +86,9 @@ public class UserInfoStore
     {
         internal ConfigNode Container;
 
-        internal void AppendGameIdAmber(int id)
+        internal void AppendGameId(int id)
         {
-            this.Container.beu(id);
+            this.Container.Append(id);
         }
     }
 
@@ -96,9 +96,9 @@ public class UserInfoStore
     {
         internal System.Collections.Generic.List<int> GameIds;
 
-        internal void AddIdEntryFennel(ConfigNode entry)
+        internal void AddGameId(ConfigNode entry)
         {
-            this.GameIds.Add((int)entry.dqd);
+            this.GameIds.Add((int)entry.FloatValue);
         }
     }
 }
