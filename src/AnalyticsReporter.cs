@@ -46,7 +46,7 @@ public class AnalyticsReporter
         Section.Add("state", b.ToString());
         Section.Add("install", AppState.GetUnixTimestamp().ToString());
 
-        AppMetrica.dpl.ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
     }
     /// <summary>
     /// Reports event b at most once per install. The PlayerPrefs key b is only a marker, and its
@@ -72,7 +72,7 @@ public class AnalyticsReporter
         Section.Add("CountLoginThisDay", c);
         Section.Add("isValidation", AppState.GetUnixTimestamp().ToString());
 
-        AppMetrica.ev().ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(b, Section);
     }
     public static void HandleIgnore(object b)
     {
@@ -94,7 +94,7 @@ public class AnalyticsReporter
         Section.Add("count", count.ToString());
         Section.Add("install", AppState.GetUnixTimestamp().ToString());
 
-        AppMetrica.dpl.ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(b, Section);
     }
     public static void ReportOpenGames(int b)
     {
@@ -107,7 +107,7 @@ public class AnalyticsReporter
         Section.Add(", www.text:", b.ToString());
         Section.Add("currentActivity", AppState.GetTimestampFromEarlyEra().ToString());
 
-        AppMetrica.db().ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
     }
 
     /// <summary>
@@ -131,7 +131,7 @@ public class AnalyticsReporter
         Section.Add("social", c);
         Section.Add("install", AppState.GetUnixTimestamp().ToString());
 
-        AppMetrica.dpl.ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(b, Section);
     }
     /// <summary>
     /// Runs when a config is loaded. Real entries bump the casino counter and demo entries bump the
@@ -189,7 +189,7 @@ public class AnalyticsReporter
         Section.Add("[HandleNotificationReceived] message ", b.ToString());
         Section.Add("clearOneSignalNotifications", AppState.GetTimestampFrom145().ToString());
 
-        AppMetrica.em().ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
     }
     public static void HandleStartGame(object b = null)
     {
@@ -204,13 +204,13 @@ public class AnalyticsReporter
         {
             if (!config.isDemo)
             {
-                GameCore.GetSharedInstance().LoadUserInfoFromDisk().CountLoginCasino++;
-                ReportSocialCount(StartGameEvent, AppState.GetStoredConfig().redirect, GameCore.GetSharedInstance().LoadUserInfoFromStorage().CountLoginCasino);
+                GameCore.Instance.CurrentUser.CountLoginCasino++;
+                ReportSocialCount(StartGameEvent, AppState.GetStoredConfig().redirect, GameCore.Instance.CurrentUser.CountLoginCasino);
                 TrackLobbyOnce(UniqueStartGameEvent, AppState.GetSavedConfig().redirect);
             }
             else
             {
-                GameCore.FindSharedInstance().LoadUserInfoFromStorage().CountLoginDemo++;
+                GameCore.Instance.CurrentUser.CountLoginDemo++;
                 ReportDisplayType(StartLobbyEvent, "START_GAME", GameCore.Instance.CurrentUser.CountLoginDemo);
                 TrackStartOnce(UniqueStartLobbyEvent, @"Selected method: (changes to actual method as needed)");
             }
@@ -218,12 +218,12 @@ public class AnalyticsReporter
 
             if (GameCore.Instance.CurrentUser.CurrentDayOfYear != DateTime.Now.DayOfYear)
             {
-                GameCore.GetInstance().LoadUserInfoFromBackup().CurrentDayOfYear = DateTime.Now.DayOfYear;
-                GameCore.Instance.LoadUserInfoFromBackup().CountLoginThisDay = 1;
+                GameCore.Instance.CurrentUser.CurrentDayOfYear = DateTime.Now.DayOfYear;
+                GameCore.Instance.CurrentUser.CountLoginThisDay = 1;
             }
             else
             {
-                GameCore.GetSharedInstance().LoadUserInfoFromStorage().CountLoginThisDay++;
+                GameCore.Instance.CurrentUser.CountLoginThisDay++;
             }
         }
     }
@@ -294,7 +294,7 @@ public class AnalyticsReporter
         Section.Add("CountLoginThisDay", AppState.GetUnixTimestamp().ToString());
 
 
-        AppMetrica.eg().ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(b, Section);
     }
     public static void TrackStartOnce(string b, string c)
     {
@@ -315,7 +315,7 @@ public class AnalyticsReporter
         Section.Add("GameControllerExample:HandleNotificationOpened: ", AppState.GetUnixTimestamp().ToString());
 
 
-        AppMetrica.db().ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(b, Section);
     }
     public static void ReportButtonError(int b)
     {
@@ -328,7 +328,7 @@ public class AnalyticsReporter
         Section.Add("button", b.ToString());
         Section.Add("error:", AppState.GetUnixTimestamp().ToString());
 
-        AppMetrica.ey().ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
 
     }
     public static void UpdateRegisterUrl(object b)
@@ -338,10 +338,10 @@ public class AnalyticsReporter
         // be non-null.
         string url = b.ToString();
         bool hasId = url.Contains("Id");
-        bool isUrlEmpty = GameCore.GetSharedInstance().LaorXtS().RegisterURL == string.Empty;
+        bool isUrlEmpty = GameCore.Instance.CurrentUser.RegisterURL == string.Empty;
         if (hasId && isUrlEmpty)
         {
-            GameCore.GetSharedInstance().LoadUserInfoFromDisk().RegisterURL = url;
+            GameCore.Instance.CurrentUser.RegisterURL = url;
         }
         bool hasAtlas = url.Contains("Icons/gamesAtlasV1");
         // Read after the store above, so an address with both markers is stored and cleared in one
@@ -349,7 +349,7 @@ public class AnalyticsReporter
         bool isUrlSet = GameCore.Instance.CurrentUser.RegisterURL != string.Empty;
         if (hasAtlas && isUrlSet)
         {
-            GameCore.FindSharedInstance().LaorXtS().RegisterURL = string.Empty;
+            GameCore.Instance.CurrentUser.RegisterURL = string.Empty;
         }
 
     }
@@ -366,26 +366,26 @@ public class AnalyticsReporter
         {
             if (!config.isDemo)
             {
-                GameCore.GetSharedInstance().LoadUserInfoFromStorage().CountLoginCasino++;
-                ReportDisplayType(StartGameEvent, AppState.GetStoredConfig().redirect, GameCore.GetSharedInstance().LoadUserInfoFromDisk().CountLoginCasino);
+                GameCore.Instance.CurrentUser.CountLoginCasino++;
+                ReportDisplayType(StartGameEvent, AppState.GetStoredConfig().redirect, GameCore.Instance.CurrentUser.CountLoginCasino);
                 TrackStartOnce(UniqueStartGameEvent, AppState.CurrentConfig.redirect);
             }
             else
             {
-                GameCore.FindSharedInstance().CurrentUser.CountLoginDemo++;
-                ReportDisplayType(StartLobbyEvent, "h", GameCore.GetSharedInstance().CurrentUser.CountLoginDemo);
+                GameCore.Instance.CurrentUser.CountLoginDemo++;
+                ReportDisplayType(StartLobbyEvent, "h", GameCore.Instance.CurrentUser.CountLoginDemo);
                 TrackStartOnce(UniqueStartLobbyEvent, "clearOneSignalNotifications");
             }
 
 
-            if (GameCore.GetInstance().LoadUserInfoFromDisk().CurrentDayOfYear != DateTime.Now.DayOfYear)
+            if (GameCore.Instance.CurrentUser.CurrentDayOfYear != DateTime.Now.DayOfYear)
             {
-                GameCore.GetInstance().LoadUserInfoFromStorage().CurrentDayOfYear = DateTime.Now.DayOfYear;
-                GameCore.Instance.LoadUserInfoFromStorage().CountLoginThisDay = 1;
+                GameCore.Instance.CurrentUser.CurrentDayOfYear = DateTime.Now.DayOfYear;
+                GameCore.Instance.CurrentUser.CountLoginThisDay = 1;
             }
             else
             {
-                GameCore.FindSharedInstance().LoadUserInfoFromDisk().CountLoginThisDay++;
+                GameCore.Instance.CurrentUser.CountLoginThisDay++;
             }
         }
     }
@@ -395,16 +395,16 @@ public class AnalyticsReporter
         // b must be non-null. Any address holding both "x" and "=" meets both conditions.
         string url = b.ToString();
         bool hasX = url.Contains("x");
-        bool isUrlEmpty = GameCore.GetSharedInstance().LoadUserInfoFromStorage().RegisterURL == string.Empty;
+        bool isUrlEmpty = GameCore.Instance.CurrentUser.RegisterURL == string.Empty;
         if (hasX && isUrlEmpty)
         {
-            GameCore.GetInstance().LoadUserInfoFromStorage().RegisterURL = url;
+            GameCore.Instance.CurrentUser.RegisterURL = url;
         }
         bool hasEquals = url.Contains("=");
-        bool isUrlSet = GameCore.GetInstance().LaorXtS().RegisterURL != string.Empty;
+        bool isUrlSet = GameCore.Instance.CurrentUser.RegisterURL != string.Empty;
         if (hasEquals && isUrlSet)
         {
-            GameCore.Instance.LoadUserInfoFromBackup().RegisterURL = string.Empty;
+            GameCore.Instance.CurrentUser.RegisterURL = string.Empty;
         }
     }
     public static void ReportDisplayType(string b, string c, int count)
@@ -423,7 +423,7 @@ public class AnalyticsReporter
         Section.Add("setLongitude", AppState.GetTimestampFrom145().ToString());
 
 
-        AppMetrica.fn().ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(b, Section);
     }
     public static void SubscribeAltEvents()
     {
@@ -554,6 +554,6 @@ public class AnalyticsReporter
         Section.Add(", additionalData: ", b.ToString());
         Section.Add("SUCCESS_BUY", AppState.GetTimestampFromEarlyEra().ToString());
 
-        AppMetrica.IzqUdRM().ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
     }
 }

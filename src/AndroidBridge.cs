@@ -101,7 +101,7 @@ public class AndroidBridge
 		// order the native method receives them.
 		object[] args = new object[] { _context, null, null };
 		args[1] = message;
-		args[2] = IdsSetting.GetInstance().GetIconNameTrimmed();
+		args[2] = IdsSetting.Instance.IconName;
 		plugin.Call(method, args);
 	}
 
@@ -128,7 +128,7 @@ public class AndroidBridge
 		string method = "Error: ";
 		object[] args = new object[] { _context, null, null };
 		args[1] = message;
-		args[2] = IdsSetting.LoadOrCreateNotificationSettings().ReadIconNameText();
+		args[2] = IdsSetting.Instance.IconName;
 		plugin.Call(method, args);
 	}
 

@@ -50,7 +50,7 @@ public class AppState
         (object) new Vector2(250f, 250f)
     };
 
-    public static string GetGameConfigUrl() => IdsSetting.isEUMtT().GetTrimmedGameConfig();
+    public static string GetGameConfigUrl() => IdsSetting.Instance.GameConfig;
 
     /// <summary>
     /// Every Apply method stores config first, then runs its follow-up call only when config.isDemo
@@ -61,9 +61,9 @@ public class AppState
     public static void ApplyConfig(Config config)
     {
         AppState.loadedConfig = config;
-        if (!(config.isDemo && GameCore.GetInstance().GetWebViewSecondary().dbv("lobbi_main")))
+        if (!(config.isDemo && GameCore.Instance.WebView.HasView("lobbi_main")))
             return;
-        GameCore.Instance.GetWebViewTertiary().dbh(", additionalData: ");
+        GameCore.Instance.WebView.FocusView(", additionalData: ");
     }
 
     public static Config GetConfig() => AppState.loadedConfig;
@@ -71,17 +71,17 @@ public class AppState
     public static void ApplyConfigWithUrlCheck(Config config)
     {
         AppState.loadedConfig = config;
-        if (!(config.isDemo && GameCore.Instance.WebView.dbn("; url: ")))
+        if (!(config.isDemo && GameCore.Instance.WebView.HasView("; url: ")))
             return;
-        GameCore.GetInstance().GetWebViewSecondary().ddf("\n");
+        GameCore.Instance.WebView.FocusView("\n");
     }
 
     public static void ApplyConfigWithNotification(Config config)
     {
         AppState.loadedConfig = config;
-        if (!(config.isDemo && GameCore.FindSharedInstance().WebView.dbn("Test Message")))
+        if (!(config.isDemo && GameCore.Instance.WebView.HasView("Test Message")))
             return;
-        GameCore.FindSharedInstance().GetWebViewPrimary().dcy("Notification received with text: ");
+        GameCore.Instance.WebView.FocusView("Notification received with text: ");
     }
 
     public static Config GetConfigInstance() => AppState.loadedConfig;
@@ -115,7 +115,7 @@ public class AppState
         return (int) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
 
-    public static string GetIdsSettingValue() => IdsSetting.LoadOrCreateNotificationSettings().ReadGameConfigText();
+    public static string GetIdsSettingValue() => IdsSetting.Instance.GameConfig;
 
     public static Config GetSavedConfig() => AppState.loadedConfig;
 
@@ -124,37 +124,37 @@ public class AppState
     public static void ApplyCasinoConfig(Config config)
     {
         AppState.loadedConfig = config;
-        if (!(config.isDemo && GameCore.Instance.WebView.ddm("CASINO")))
+        if (!(config.isDemo && GameCore.Instance.WebView.HasView("CASINO")))
             return;
-        GameCore.Instance.WebView.dct("CASINO");
+        GameCore.Instance.WebView.FocusView("CASINO");
     }
 
     public static void ApplyConfigWithInstall(Config config)
     {
         AppState.loadedConfig = config;
-        if (!(config.isDemo && GameCore.GetSharedInstance().GetWebViewPrimary().dbv("&")))
+        if (!(config.isDemo && GameCore.Instance.WebView.HasView("&")))
             return;
-        GameCore.Instance.GetWebViewPrimary().IzqUdRM("install");
+        GameCore.Instance.WebView.FocusView("install");
     }
 
     public static void ApplyConfigWithAction(Config config)
     {
         AppState.loadedConfig = config;
-        if (!(config.isDemo && GameCore.FindSharedInstance().WebView.ddm("%")))
+        if (!(config.isDemo && GameCore.Instance.WebView.HasView("%")))
             return;
-        GameCore.FindSharedInstance().GetWebViewPrimary().ddk("action");
+        GameCore.Instance.WebView.FocusView("action");
     }
 
     public static Config GetLoadedConfig() => AppState.loadedConfig;
 
-    public static string GetIdsSettingValueAlt() => IdsSetting.LoadOrCreateNotificationSettings().ReadGameConfigText();
+    public static string GetIdsSettingValueAlt() => IdsSetting.Instance.GameConfig;
 
     public static void ApplyConfigWithLoginDemo(Config config)
     {
         AppState.loadedConfig = config;
-        if (!(config.isDemo && GameCore.FindSharedInstance().GetWebViewTertiary().dda("CountLoginDemo")))
+        if (!(config.isDemo && GameCore.Instance.WebView.HasView("CountLoginDemo")))
             return;
-        GameCore.FindSharedInstance().GetWebViewSecondary().dcd("null");
+        GameCore.Instance.WebView.FocusView("null");
     }
 
     public static string GameConfigPath => IdsSetting.Instance.GameConfig;
@@ -164,9 +164,9 @@ public class AppState
     public static void ApplyConfigWithInstallTrack(Config config)
     {
         AppState.loadedConfig = config;
-        if (!(config.isDemo && GameCore.Instance.GetWebViewPrimary().dcv("install")))
+        if (!(config.isDemo && GameCore.Instance.WebView.HasView("install")))
             return;
-        GameCore.Instance.GetWebViewPrimary().dco("[");
+        GameCore.Instance.WebView.FocusView("[");
     }
 
     public static Config GetStoredConfig() => AppState.loadedConfig;

@@ -105,8 +105,6 @@ public class AtlasPathProvider
 
     public static string GetIconsAtlasPath() => "Icons/gamesAtlasV1";
 
-    public static string bws() => GetIconsAtlasPath();
-
     public static string GetActionKey() => "action";
 
     public static string FormatStarterPackageName(string value) => "starter_package";

@@ -28,10 +28,6 @@ public class GameCore : MonoBehaviour
 		}
 	}
 
-	public static GameCore GetInstance() => Instance;
-	public static GameCore GetSharedInstance() => Instance;
-	public static GameCore FindSharedInstance() => Instance;
-
 	public static AppScreen Scene
 	{
 		get
@@ -44,13 +40,6 @@ public class GameCore : MonoBehaviour
 			EventBus.Dispatch(EventBus.GamestateChangeEvent, currentScene);
 		}
 	}
-
-	public static void SetSceneDirect(AppScreen value) => Scene = value;
-	public static void SetCurrentScene(AppScreen value) => Scene = value;
-	public static void SetSceneFromCallback(AppScreen value) => Scene = value;
-	public static void SetSceneFromNotice(AppScreen value) => Scene = value;
-	public static void SetSceneFromUrl(AppScreen value) => Scene = value;
-	public static void ApplyScene(AppScreen value) => Scene = value;
 
 	public ScreenOrientation Orientation
 	{
@@ -68,10 +57,6 @@ public class GameCore : MonoBehaviour
 		}
 	}
 
-	public WebViewManager GetWebViewPrimary() => WebView;
-	public WebViewManager GetWebViewSecondary() => WebView;
-	public WebViewManager GetWebViewTertiary() => WebView;
-
 	public UserInfo CurrentUser
 	{
 		get
@@ -85,11 +70,6 @@ public class GameCore : MonoBehaviour
 		}
 	}
 
-	public UserInfo LoadUserInfoFromDisk() => CurrentUser;
-	public UserInfo LoadUserInfoFromStorage() => CurrentUser;
-	public UserInfo LoadUserInfoFromBackup() => CurrentUser;
-	public UserInfo LaorXtS() => CurrentUser;
-
 	IEnumerator Start()
 	{
 		yield return new WaitForEndOfFrame();
@@ -101,7 +81,7 @@ public class GameCore : MonoBehaviour
 			gameController.Initialization(exampleOrientation);
 			DontDestroyOnLoad(this);
 
-			if (!InternetChecker.dpx)
+			if (!InternetChecker.IsInitialized)
 			{
 				InternetChecker.Initialization += InitializeServices;
 			}

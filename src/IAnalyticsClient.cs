@@ -22,7 +22,7 @@ public interface IAnalyticsClient
 
     void SetLocationTracking(bool enabled);
 
-    void SetLocation(g location);
+    void SetLocation(Point2D location);
 
     /// <summary>
     /// The timeout is in seconds as uint, so negative values cannot be passed.

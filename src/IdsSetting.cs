@@ -79,15 +79,10 @@ public class IdsSetting : ScriptableObject
     public string Flurry => _FlurryId.Trim();
 
     public bool IsValidationURL => isValidationURL;
-    public bool IsValidationUrlEnabled() => IsValidationURL;
     public string IconName => _iconName.Trim();
-    public string GetIconNameTrimmed() => IconName;
-    public string ReadIconNameText() => IconName;
 
     /// <summary> URL for load configuration. </summary>
     public string GameConfig => _GameConfig.Trim();
-    public string GetTrimmedGameConfig() => GameConfig;
-    public string ReadGameConfigText() => GameConfig;
 
     public bool IsIcoCreate => isIcoCreate;
 
@@ -113,13 +108,6 @@ public class IdsSetting : ScriptableObject
             return instance;
         }
     }
-
-    public static IdsSetting GetInstance() => Instance;
-    public static IdsSetting isEUMtT() => Instance;
-    public static IdsSetting LoadOrCreateNotificationSettings() => Instance;
-    public static IdsSetting LoadOrCreateTestSettings() => Instance;
-    public static IdsSetting LoadOrCreateSettings() => Instance;
-    public static IdsSetting LoadOrCreateRestoreSettings() => Instance;
 
     public DateTimeCustom DailyBonus => _time;
 }

@@ -11,7 +11,7 @@ public class InternetChecker : MonoBehaviour
     private static InternetReachabilityVerifier irv;
 
     /// <summary>True once the verifier has reported the net verified.</summary>
-    public static bool dpx;
+    public static bool IsInitialized;
 
     public static event Action Initialization;
 
@@ -23,9 +23,9 @@ public class InternetChecker : MonoBehaviour
 
     private void netStatusChanged(InternetReachabilityVerifier.Status status)
     {
-        if (status == InternetReachabilityVerifier.Status.NetVerified && !dpx)
+        if (status == InternetReachabilityVerifier.Status.NetVerified && !IsInitialized)
         {
-            dpx = true;
+            IsInitialized = true;
             if (Initialization != null)
             {
                 Initialization();

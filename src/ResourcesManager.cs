@@ -6,7 +6,7 @@ public class ResourcesManager
 
     static ResourcesManager()
     {
-        iconsAtlas = Resources.LoadAll<Sprite>(AtlasPathProvider.bws());
+        iconsAtlas = Resources.LoadAll<Sprite>(AtlasPathProvider.GetIconsAtlasPath());
     }
 
     /// <summary>

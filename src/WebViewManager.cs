@@ -20,11 +20,6 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public bool ddm(string key) => HasView(key);
-  public bool dbv(string key) => HasView(key);
-  public bool dbn(string key) => HasView(key);
-  public bool dda(string key) => HasView(key);
-  public bool dcv(string key) => HasView(key);
   /// <summary>
   /// On an unknown key, this logs the key and returns without throwing. Every close-style method
   /// below follows this pattern. None of them removes the entry itself; it stays until the overlay
@@ -446,14 +441,6 @@ public class WebViewManager
     }
     views[key].CloseToMenu();
   }
-  public void dct(string key) => FocusView(key);
-  public void dbh(string key) => FocusView(key);
-  public void ddf(string key) => FocusView(key);
-  public void dcy(string key) => FocusView(key);
-  public void IzqUdRM(string key) => FocusView(key);
-  public void ddk(string key) => FocusView(key);
-  public void dcd(string key) => FocusView(key);
-  public void dco(string key) => FocusView(key);
   public bool HasViewInstance(string key)
   {
     return views.ContainsKey(key);
@@ -586,7 +573,6 @@ public class WebViewManager
     views.Add(key, view);
     return view;
   }
-  public SlotView.WebOverlayManager ddo(string key, string url, UniWebViewEdgeInsets portraitInsets, UniWebViewEdgeInsets landscapeInsets, bool flag) => OpenTrayView(key, url, portraitInsets, landscapeInsets, flag);
   public bool HasNamedView(string key)
   {
     return views.ContainsKey(key);

@@ -22,7 +22,7 @@ public static class Fresh
         Set(typeof(GameCore), "currentScene", AppScreen.Lobby);
         Set(typeof(AppState), "loadedConfig", null);
         AppState.PendingText = string.Empty;
-        InternetChecker.dpx = false;
+        InternetChecker.IsInitialized = false;
         Set(typeof(InternetChecker), "Initialization", null);
         Set(typeof(InternetChecker), "irv", null);
         ServerError.Inst = null;

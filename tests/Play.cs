@@ -93,7 +93,7 @@ public static class Play
     public static string Online(ConfigServer server)
     {
         string prefs = Fresh.Scene(server.Url, server.ConfigUrl);
-        Until(() => InternetChecker.dpx);
+        Until(() => InternetChecker.IsInitialized);
         return prefs;
     }
 }

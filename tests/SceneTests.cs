@@ -305,8 +305,8 @@ public class SceneTests
     {
         ConfigServer server = new ConfigServer();
         Fresh.Scene(server.Url, server.ConfigUrl);
-        Assert.False(InternetChecker.dpx);
-        Assert.True(Play.Until(() => InternetChecker.dpx));
+        Assert.False(InternetChecker.IsInitialized);
+        Assert.True(Play.Until(() => InternetChecker.IsInitialized));
 
         Assert.True(InternetChecker.IsInternet());
         Assert.Contains(server.Requests.ToArray(), r => r.StartsWith("GET / "));
@@ -443,7 +443,7 @@ public class SceneTests
         {
             Fresh.Scene(server.Url, server.ConfigUrl);
             AndroidJavaObject.Replies["GetRefer"] = "utm_source=store";
-            Play.Until(() => InternetChecker.dpx);
+            Play.Until(() => InternetChecker.IsInitialized);
 
             Assert.Contains("com.unity3d.player.UnityPlayer.currentActivity", AndroidJavaObject.Calls);
             Assert.Contains("com.timecheck.Info.new()", AndroidJavaObject.Calls);

@@ -87,7 +87,7 @@ namespace SlotView
             // GetCurrentUrl methods also see addresses that close the overlay straight afterwards.
             EventBus.Forward(EventBus.ChangeUrlEvent, url);
             // With validation off, every address is allowed and the overlay stays open.
-            if (!IdsSetting.LoadOrCreateNotificationSettings().IsValidationUrlEnabled())
+            if (!IdsSetting.Instance.IsValidationURL)
             {
                 return;
             }
@@ -171,7 +171,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetSceneFromCallback(AppScreen.NoInternet);
+            GameCore.Scene = AppScreen.NoInternet;
             if (!hideControls)
             {
                 webUI.ShowAndClose();
@@ -264,7 +264,7 @@ namespace SlotView
                 // Offline, url is ignored and this fixed string is given to the view as its
                 // address.
                 LoadPage("androidNotificationId");
-                GameCore.SetSceneDirect(AppScreen.NoInternet);
+                GameCore.Scene = AppScreen.NoInternet;
             }
         }
 
@@ -340,7 +340,7 @@ namespace SlotView
             else
             {
                 LoadPageEight("\n");
-                GameCore.SetSceneDirect(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -389,7 +389,7 @@ namespace SlotView
             else
             {
                 LoadPageSeven("null");
-                GameCore.SetCurrentScene(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -403,7 +403,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetSceneFromCallback(AppScreen.Lobby);
+            GameCore.Scene = AppScreen.Lobby;
             if (!hideControls)
             {
                 webUI.DismissCaption();
@@ -447,7 +447,7 @@ namespace SlotView
             else
             {
                 LoadPageNine("setReportNativeCrashesEnabled");
-                GameCore.SetSceneFromCallback(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -470,7 +470,7 @@ namespace SlotView
             else
             {
                 LoadPageNine("GetIds");
-                GameCore.SetSceneFromNotice(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -591,7 +591,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.ApplyScene(AppScreen.NoInternet);
+            GameCore.Scene = AppScreen.NoInternet;
             if (!hideControls)
             {
                 webUI.DismissBadge();
@@ -738,7 +738,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.ApplyScene(AppScreen.Lobby);
+            GameCore.Scene = AppScreen.Lobby;
             if (!hideControls)
             {
                 webUI.ShowAndDestroy();
@@ -776,11 +776,11 @@ namespace SlotView
                 PageStarted(url);
             }
             EventBus.Forward(EventBus.ChangeUrlEvent, url);
-            if (!IdsSetting.LoadOrCreateTestSettings().IsValidationURL)
+            if (!IdsSetting.Instance.IsValidationURL)
             {
                 return;
             }
-            foreach (string disabled in IdsSetting.LoadOrCreateSettings().DisableURLs)
+            foreach (string disabled in IdsSetting.Instance.DisableURLs)
             {
                 if (url.Contains(disabled))
                 {
@@ -846,7 +846,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetCurrentScene(AppScreen.NoInternet);
+            GameCore.Scene = AppScreen.NoInternet;
             if (!hideControls)
             {
                 webUI.DismissPrompt();
@@ -908,7 +908,7 @@ namespace SlotView
             else
             {
                 LoadPageFour("\t");
-                GameCore.SetSceneDirect(AppScreen.NoInternet);
+                GameCore.Scene = AppScreen.NoInternet;
             }
         }
 
@@ -931,7 +931,7 @@ namespace SlotView
             else
             {
                 LoadPageSix("BuyProductID: FAIL. Not purchasing product, either is not found or is not available for purchase");
-                GameCore.SetSceneDirect(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -958,7 +958,7 @@ namespace SlotView
             else
             {
                 LoadPageNine(" ");
-                GameCore.SetSceneFromUrl(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -985,7 +985,7 @@ namespace SlotView
             else
             {
                 LoadPageThree("action");
-                GameCore.SetCurrentScene(AppScreen.NoInternet);
+                GameCore.Scene = AppScreen.NoInternet;
             }
         }
 
@@ -1003,7 +1003,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetSceneFromUrl(AppScreen.NoInternet);
+            GameCore.Scene = AppScreen.NoInternet;
             if (!hideControls)
             {
                 webUI.DismissPrompt();
@@ -1079,7 +1079,7 @@ namespace SlotView
             else
             {
                 LoadPageNine("https://games.example/{0}");
-                GameCore.SetSceneDirect(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -1093,7 +1093,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.ApplyScene(AppScreen.NoInternet);
+            GameCore.Scene = AppScreen.NoInternet;
             if (!hideControls)
             {
                 webUI.DismissBanner();
@@ -1131,11 +1131,11 @@ namespace SlotView
                 PageStarted(url);
             }
             EventBus.Push(EventBus.ChangeUrlEvent, url);
-            if (!IdsSetting.LoadOrCreateNotificationSettings().IsValidationUrlEnabled())
+            if (!IdsSetting.Instance.IsValidationURL)
             {
                 return;
             }
-            foreach (string disabled in IdsSetting.LoadOrCreateTestSettings().DisableURLs)
+            foreach (string disabled in IdsSetting.Instance.DisableURLs)
             {
                 if (url.Contains(disabled))
                 {
@@ -1155,7 +1155,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetSceneFromNotice(AppScreen.Lobby);
+            GameCore.Scene = AppScreen.Lobby;
             if (!hideControls)
             {
                 webUI.Hide();
@@ -1186,7 +1186,7 @@ namespace SlotView
             {
                 return;
             }
-            foreach (string disabled in IdsSetting.LoadOrCreateRestoreSettings().DisableURLs)
+            foreach (string disabled in IdsSetting.Instance.DisableURLs)
             {
                 if (url.Contains(disabled))
                 {
@@ -1227,7 +1227,7 @@ namespace SlotView
             else
             {
                 LoadPageFive("empty");
-                GameCore.SetCurrentScene(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -1401,11 +1401,11 @@ namespace SlotView
                 PageStarted(url);
             }
             EventBus.Notify(EventBus.ChangeUrlEvent, url);
-            if (!IdsSetting.Instance.IsValidationUrlEnabled())
+            if (!IdsSetting.Instance.IsValidationURL)
             {
                 return;
             }
-            foreach (string disabled in IdsSetting.LoadOrCreateTestSettings().DisableURLs)
+            foreach (string disabled in IdsSetting.Instance.DisableURLs)
             {
                 if (url.Contains(disabled))
                 {
@@ -1442,7 +1442,7 @@ namespace SlotView
             {
                 return;
             }
-            foreach (string disabled in IdsSetting.LoadOrCreateTestSettings().DisableURLs)
+            foreach (string disabled in IdsSetting.Instance.DisableURLs)
             {
                 if (url.Contains(disabled))
                 {
@@ -1466,7 +1466,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetCurrentScene(AppScreen.NoInternet);
+            GameCore.Scene = AppScreen.NoInternet;
             if (!hideControls)
             {
                 webUI.ShowAndRemove();
@@ -1540,7 +1540,7 @@ namespace SlotView
             else
             {
                 LoadPageThree("\n");
-                GameCore.SetSceneFromNotice(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -1575,7 +1575,7 @@ namespace SlotView
             {
                 return;
             }
-            foreach (string disabled in IdsSetting.LoadOrCreateTestSettings().DisableURLs)
+            foreach (string disabled in IdsSetting.Instance.DisableURLs)
             {
                 if (url.Contains(disabled))
                 {
@@ -1651,7 +1651,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetSceneFromCallback(AppScreen.Lobby);
+            GameCore.Scene = AppScreen.Lobby;
             if (!hideControls)
             {
                 webUI.ShowThenDestroy();
@@ -1686,7 +1686,7 @@ namespace SlotView
             else
             {
                 LoadPageTwo("Coins");
-                GameCore.SetCurrentScene(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -1716,7 +1716,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetSceneFromCallback(AppScreen.NoInternet);
+            GameCore.Scene = AppScreen.NoInternet;
             if (!hideControls)
             {
                 webUI.DismissBadge();
@@ -1803,7 +1803,7 @@ namespace SlotView
             else
             {
                 LoadPageThree("RegisterURL");
-                GameCore.SetSceneFromNotice(AppScreen.Lobby);
+                GameCore.Scene = AppScreen.Lobby;
             }
         }
 
@@ -1817,7 +1817,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetSceneFromUrl(AppScreen.Lobby);
+            GameCore.Scene = AppScreen.Lobby;
             if (!hideControls)
             {
                 webUI.DismissBanner();
@@ -1897,11 +1897,11 @@ namespace SlotView
                 PageStarted(url);
             }
             EventBus.Notify(EventBus.ChangeUrlEvent, url);
-            if (!IdsSetting.LoadOrCreateTestSettings().IsValidationURL)
+            if (!IdsSetting.Instance.IsValidationURL)
             {
                 return;
             }
-            foreach (string disabled in IdsSetting.LoadOrCreateNotificationSettings().DisableURLs)
+            foreach (string disabled in IdsSetting.Instance.DisableURLs)
             {
                 if (url.Contains(disabled))
                 {
@@ -1921,7 +1921,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.ApplyScene(AppScreen.Lobby);
+            GameCore.Scene = AppScreen.Lobby;
             if (!hideControls)
             {
                 webUI.DismissLabel();
@@ -1952,7 +1952,7 @@ namespace SlotView
                 CloseCallback(closeTag);
                 CloseCallback = null;
             }
-            GameCore.SetSceneDirect(AppScreen.Lobby);
+            GameCore.Scene = AppScreen.Lobby;
             if (!hideControls)
             {
                 webUI.DismissHint();
@@ -2057,7 +2057,7 @@ namespace SlotView
                 PageStarted(url);
             }
             EventBus.Push(EventBus.ChangeUrlEvent, url);
-            if (!IdsSetting.LoadOrCreateNotificationSettings().IsValidationURL)
+            if (!IdsSetting.Instance.IsValidationURL)
             {
                 return;
             }

@@ -1,5 +1,6 @@
 // Stand-in for the AppMetrica analytics plug-in (an analytics service, not rebuilt): every
-// accessor gives one client that logs each call with its arguments and keeps the session count.
+// call of Instance gives the same client, which logs each call with its arguments and keeps the
+// session count.
 using System.Collections;
 using System.Linq;
 using UnityEngine;
@@ -8,21 +9,7 @@ public static class AppMetrica
 {
     private static readonly IAnalyticsClient client = new LoggingClient();
 
-    public static IAnalyticsClient dpl { get { return client; } }
-
-    public static IAnalyticsClient ev() { return client; }
-
-    public static IAnalyticsClient db() { return client; }
-
-    public static IAnalyticsClient em() { return client; }
-
-    public static IAnalyticsClient eg() { return client; }
-
-    public static IAnalyticsClient ey() { return client; }
-
-    public static IAnalyticsClient fn() { return client; }
-
-    public static IAnalyticsClient IzqUdRM() { return client; }
+    public static IAnalyticsClient Instance { get { return client; } }
 
     private class LoggingClient : IAnalyticsClient
     {
@@ -52,7 +39,7 @@ public static class AppMetrica
 
         public void SetLocationTracking(bool enabled) { Write("SetLocationTracking " + enabled); }
 
-        public void SetLocation(g location) { Write("SetLocation"); }
+        public void SetLocation(Point2D location) { Write("SetLocation"); }
 
         public void SetSessionTimeout(uint seconds) { Write("SetSessionTimeout " + seconds); }
 
@@ -74,10 +61,5 @@ public static class AppMetrica
 
 /// <summary>Stand-in: the analytics service's configuration type, empty.</summary>
 public class YandexAppMetricaConfig
-{
-}
-
-/// <summary>Stand-in: the analytics service's location type, empty.</summary>
-public class g
 {
 }
