@@ -12,7 +12,7 @@ public class GameController : MonoBehaviour
     private List<GameItem> gameData;
     public RectTransform scrollPanel;
     private CoinsView _coinsView;
-    private IBoardView _config;
+    private IBoardView _grid;
     private ScrollRect _scrollRect;
     [SerializeField] private Material lockedMaterial;
     private List<RectTransform> cachedTransform = new List<RectTransform>();
@@ -31,7 +31,7 @@ public class GameController : MonoBehaviour
             Debug.LogError("[GameController] Not found games");
             return;
         }
-        this._config = new GridLayout();
+        this._grid = new GridLayout();
         this._coinsView.Initialization(GameCore.Instance.CurrentUser.GetBalance());
         // Subscribes before the first layout so later orientation and screen changes reach this
         // view.
@@ -51,10 +51,10 @@ public class GameController : MonoBehaviour
     private void OnOrientationChanged(object param)
     {
         ScreenOrientation orientation = (ScreenOrientation)param;
-        this._config.ReportEvent(orientation == ScreenOrientation.Landscape ? AppState.LandscapeLayoutValues : AppState.PortraitLayoutValues);
+        this._grid.SetLayout(orientation == ScreenOrientation.Landscape ? AppState.LandscapeLayoutValues : AppState.PortraitLayoutValues);
         this.ApplyViewParams(GameConfigLoader.LoadViewLobbyViewParams(orientation));
         this.cached.FindChild("background/front").GetComponent<Image>().sprite = orientation == ScreenOrientation.Landscape ? this.backs[0] : this.backs[1];
-        this.scrollPanel.sizeDelta = new Vector2(this.scrollPanel.sizeDelta.x, ((float)(-this._config.ToIndex(this.gameData.Count))));
+        this.scrollPanel.sizeDelta = new Vector2(this.scrollPanel.sizeDelta.x, ((float)(-this._grid.GetContentBottom(this.gameData.Count))));
         this.CreateGameViews(orientation);
     }
 
@@ -105,8 +105,8 @@ public class GameController : MonoBehaviour
 
     private void PlaceItem(RectTransform item, int index)
     {
-        item.anchoredPosition = this._config.GetPosition(index);
-        item.sizeDelta = this._config.GetSize();
+        item.anchoredPosition = this._grid.GetPosition(index);
+        item.sizeDelta = this._grid.GetSize();
     }
 
     private void ApplyViewParams(List<ItemViewParam> viewParams)

@@ -11,14 +11,14 @@ public class GameCore : MonoBehaviour
 
 	private Vector2 screenResolution;
 
-	private ScreenOrientation exampleOrientation;
+	private ScreenOrientation orientation;
 
 	static private GameCore instance;
 
 	private static AppScreen currentScene = AppScreen.Lobby;
 
-	private ValidationController _rewarded = new ValidationController();
-	private WebViewManager _unityController = new WebViewManager();
+	private ValidationController _validation = new ValidationController();
+	private WebViewManager _webView = new WebViewManager();
 
 	public static GameCore Instance
 	{
@@ -45,7 +45,7 @@ public class GameCore : MonoBehaviour
 	{
 		get
 		{
-			return exampleOrientation;
+			return orientation;
 		}
 	}
 
@@ -53,7 +53,7 @@ public class GameCore : MonoBehaviour
 	{
 		get
 		{
-			return _unityController;
+			return _webView;
 		}
 	}
 
@@ -78,7 +78,7 @@ public class GameCore : MonoBehaviour
 			EventBus.Watch(EventBus.LoadMainConfigEvent, new EventBus.EventCallback(OnLoadMainConfig));
 			instance = this;
 			UpdateOrientation();
-			gameController.Initialization(exampleOrientation);
+			gameController.Initialization(orientation);
 			DontDestroyOnLoad(this);
 
 			if (!InternetChecker.IsInitialized)
@@ -117,9 +117,9 @@ public class GameCore : MonoBehaviour
 
 	void UpdateOrientation()
 	{
-		exampleOrientation = Screen.width > Screen.height ? ScreenOrientation.Landscape : ScreenOrientation.Portrait;
+		orientation = Screen.width > Screen.height ? ScreenOrientation.Landscape : ScreenOrientation.Portrait;
 		screenResolution = new Vector2(Screen.width, Screen.height);
-		EventBus.Dispatch(EventBus.OrientationChangeEvent, exampleOrientation);
+		EventBus.Dispatch(EventBus.OrientationChangeEvent, orientation);
 	}
 
 	void InitializeServices()
@@ -127,7 +127,7 @@ public class GameCore : MonoBehaviour
 		Debug.LogError("[GameCore] Initialization");
 		onInternetEnabled = true;
 		AnalyticsReporter.EnsureInstallDate(null);
-		_rewarded.LoadStateOnEnable();
+		_validation.LoadStateOnEnable();
 		AndroidBridge.InitializeSystemBridge();
 		NativeDataStore.FetchInstallReferrer();
 		AnalyticsReporter.SubscribeDefaultConfig();
@@ -135,7 +135,7 @@ public class GameCore : MonoBehaviour
 
 	private void OnLoadMainConfig(object data = null)
 	{
-		if (_rewarded.IsFinished && _rewarded.UserType == 0)
+		if (_validation.IsFinished && _validation.UserType == 0)
 		{
 			ShowWebView();
 		}

@@ -15,13 +15,13 @@ public class GridLayout : IBoardView
 
     public Vector2 GetSize() => size;
 
-    public Vector2 GetPosition(int index) => ComputeNextCellPosition1(index);
+    public Vector2 GetPosition(int index) => ComputeNextCellPosition(index);
 
     /// <summary>
     /// Casts values in fixed order: columns, originY, rowSpacing, columnSpacing, originX, size.
     /// Fewer than six entries or other types throw.
     /// </summary>
-    public void ReportEvent(object[] values)
+    public void SetLayout(object[] values)
     {
         columns = (int)values[0];
         originY = (int)values[1];
@@ -31,7 +31,7 @@ public class GridLayout : IBoardView
         size = (Vector2)values[5];
     }
 
-    public Vector2 ComputeCellPosition1(int index)
+    public Vector2 ComputeCellPosition(int index)
     {
         // With the defaults, index 3 gives ceil(3/3) = 1, so y = -130 - 235 = -365 and x = -230.
         int y = originY - Mathf.CeilToInt((float)(index + 0) / (float)columns) * rowSpacing;
@@ -39,23 +39,23 @@ public class GridLayout : IBoardView
         return new Vector2(x, y);
     }
 
-    public Vector2 ComputeNextCellPosition1(int index)
+    public Vector2 ComputeNextCellPosition(int index)
     {
         int y = originY - Mathf.CeilToInt((float)(index + 1) / (float)columns) * rowSpacing;
         int x = originX + index % columns * columnSpacing;
         return new Vector2(x, y);
     }
 
-    public int GetRowBaseline1(int index)
+    public int GetRowBaseline(int index)
     {
         int row = Mathf.CeilToInt((float)index / (float)columns);
         // Integer division, so 235 / 4 subtracts 58, not 58.75.
         return originY - rowSpacing * row - rowSpacing / 4;
     }
 
-    public int ToIndex(int index)
+    public int GetContentBottom(int count)
     {
-        int row = Mathf.CeilToInt((float)index / (float)columns);
+        int row = Mathf.CeilToInt((float)count / (float)columns);
         return originY - rowSpacing * row - rowSpacing / 2;
     }
 }

@@ -275,18 +275,18 @@ public class HelperTests
     public void GridLayoutPlacesCellsAndSizesTheScrollPerOrientation()
     {
         GridLayout grid = new GridLayout();
-        grid.ReportEvent(AppState.PortraitLayoutValues);
+        grid.SetLayout(AppState.PortraitLayoutValues);
         Assert.Equal(new Vector2(-230, -105), grid.GetPosition(0));
         Assert.Equal(new Vector2(230, -105), grid.GetPosition(2));
         Assert.Equal(new Vector2(-230, -340), grid.GetPosition(3));
         Assert.Equal(new Vector2(170, 200), grid.GetSize());
-        Assert.Equal(-457, grid.ToIndex(6));
+        Assert.Equal(-457, grid.GetContentBottom(6));
 
-        grid.ReportEvent(AppState.LandscapeLayoutValues);
+        grid.SetLayout(AppState.LandscapeLayoutValues);
         Assert.Equal(new Vector2(170, -150), grid.GetPosition(1));
         Assert.Equal(new Vector2(-170, -420), grid.GetPosition(2));
-        Assert.Equal(-825, grid.ToIndex(6));
-        Assert.Equal(-555, grid.ToIndex(3));
+        Assert.Equal(-825, grid.GetContentBottom(6));
+        Assert.Equal(-555, grid.GetContentBottom(3));
     }
 
     [Fact]
