@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Collections;
 using System;
 using UnityEngine;
@@ -34,114 +33,93 @@ public class AnalyticsReporter
     /// <summary>
     /// Reports ValidationStateEvent with the state code and the current Unix time.
     /// </summary>
-    public static void ReportInstallState(int b)
+    public static void ReportInstallState(int state)
     {
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("state", b.ToString());
-        Dictionary.Add("install", AppState.GetUnixTimestamp().ToString());
-
         // Hashtable.Add throws ArgumentException on a duplicate key, so every key within one
         // section must be distinct.
-        var Section = new Hashtable();
-        Section.Add("state", b.ToString());
-        Section.Add("install", AppState.GetUnixTimestamp().ToString());
+        var parameters = new Hashtable();
+        parameters.Add("state", state.ToString());
+        parameters.Add("install", AppState.GetUnixTimestamp().ToString());
 
-        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, parameters);
     }
     /// <summary>
-    /// Reports event b at most once per install. The PlayerPrefs key b is only a marker, and its
-    /// stored value is never read. The marker is written before reporting, so a report that throws
-    /// is not retried on a later call.
+    /// Reports eventName at most once per install. The PlayerPrefs key eventName is only a marker,
+    /// and its stored value is never read. The marker is written before reporting, so a report that
+    /// throws is not retried on a later call.
     /// </summary>
-    public static void TrackLoginOnce(string b, string c)
+    public static void TrackLoginOnce(string eventName, string label)
     {
-        if (PlayerPrefs.HasKey(b))
+        if (PlayerPrefs.HasKey(eventName))
         {
             return;
         }
         // TrackSocialOnce, TrackLobbyOnce and TrackStartOnce share this key space. Whichever
         // reports UniqueStartGameEvent or UniqueStartLobbyEvent first blocks the others for that
         // event name.
-        PlayerPrefs.SetInt(b, 0);
+        PlayerPrefs.SetInt(eventName, 0);
 
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("\t", c);
-        Dictionary.Add("live", AppState.GetTimestampFromYearMinus175().ToString());
+        var parameters = new Hashtable();
+        parameters.Add("CountLoginThisDay", label);
+        parameters.Add("isValidation", AppState.GetUnixTimestamp().ToString());
 
-        var Section = new Hashtable();
-        Section.Add("CountLoginThisDay", c);
-        Section.Add("isValidation", AppState.GetUnixTimestamp().ToString());
-
-        AppMetrica.Instance.ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(eventName, parameters);
     }
-    public static void HandleIgnore(object b)
+    public static void HandleIgnore(object data)
     {
     }
     /// <summary>
-    /// Reports event b with the source label, a running count and the current Unix time. count is
+    /// Reports eventName with the source label, a running count and the current Unix time. count is
     /// sent as its decimal string.
     /// </summary>
-    public static void ReportSocialCount(string b, string c, int count)
+    public static void ReportSocialCount(string eventName, string label, int count)
     {
 
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("social", c);
-        Dictionary.Add("count", count.ToString());
-        Dictionary.Add("install", AppState.GetUnixTimestamp().ToString());
+        var parameters = new Hashtable();
+        parameters.Add("social", label);
+        parameters.Add("count", count.ToString());
+        parameters.Add("install", AppState.GetUnixTimestamp().ToString());
 
-        var Section = new Hashtable();
-        Section.Add("social", c);
-        Section.Add("count", count.ToString());
-        Section.Add("install", AppState.GetUnixTimestamp().ToString());
-
-        AppMetrica.Instance.ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(eventName, parameters);
     }
-    public static void ReportOpenGames(int b)
+    public static void ReportOpenGames(int value)
     {
 
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("com.unity3d.player.UnityPlayer", b.ToString());
-        Dictionary.Add("OPEN_GAMES", AppState.GetTimestampFrom145().ToString());
+        var parameters = new Hashtable();
+        parameters.Add(", www.text:", value.ToString());
+        parameters.Add("currentActivity", AppState.GetTimestampFromEarlyEra().ToString());
 
-        var Section = new Hashtable();
-        Section.Add(", www.text:", b.ToString());
-        Section.Add("currentActivity", AppState.GetTimestampFromEarlyEra().ToString());
-
-        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, parameters);
     }
 
     /// <summary>
     /// Once-only variant of ReportSocialCount, keyed by the event name in PlayerPrefs.
     /// </summary>
-    public static void TrackSocialOnce(string b, string c)
+    public static void TrackSocialOnce(string eventName, string label)
     {
 
-        if (PlayerPrefs.HasKey(b))
+        if (PlayerPrefs.HasKey(eventName))
         {
             return;
         }
-        PlayerPrefs.SetInt(b, 1);
+        PlayerPrefs.SetInt(eventName, 1);
 
 
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("social", c);
-        Dictionary.Add("install", AppState.GetUnixTimestamp().ToString());
+        var parameters = new Hashtable();
+        parameters.Add("social", label);
+        parameters.Add("install", AppState.GetUnixTimestamp().ToString());
 
-        var Section = new Hashtable();
-        Section.Add("social", c);
-        Section.Add("install", AppState.GetUnixTimestamp().ToString());
-
-        AppMetrica.Instance.ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(eventName, parameters);
     }
     /// <summary>
     /// Runs when a config is loaded. Real entries bump the casino counter and demo entries bump the
     /// demo counter, and both then update the daily login count.
     /// </summary>
-    public static void HandleEnterGame(object b = null)
+    public static void HandleEnterGame(object data = null)
     {
         // "as" yields null both for a null argument and for a non-Config argument, so both cases
         // log and return without touching counters.
-        Config config = b as Config;
+        Config config = data as Config;
         if (config == null)
         {
             Debug.LogError(string.Format("[EventsManager] EnterGame config is null"));
@@ -179,22 +157,18 @@ public class AnalyticsReporter
         }
     }
 
-    public static void ReportNotification(int b)
+    public static void ReportNotification(int value)
     {
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("com.timecheck.Info", b.ToString());
-        Dictionary.Add("\"NaN\"", AppState.GetTimestampFrom145().ToString());
+        var parameters = new Hashtable();
+        parameters.Add("[HandleNotificationReceived] message ", value.ToString());
+        parameters.Add("clearOneSignalNotifications", AppState.GetTimestampFrom145().ToString());
 
-        var Section = new Hashtable();
-        Section.Add("[HandleNotificationReceived] message ", b.ToString());
-        Section.Add("clearOneSignalNotifications", AppState.GetTimestampFrom145().ToString());
-
-        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, parameters);
     }
-    public static void HandleStartGame(object b = null)
+    public static void HandleStartGame(object data = null)
     {
 
-        Config config = b as Config;
+        Config config = data as Config;
         if (config == null)
         {
             Debug.LogError(string.Format(@"\n"));
@@ -227,14 +201,14 @@ public class AnalyticsReporter
             }
         }
     }
-    public static void HandleNoop(object b)
+    public static void HandleNoop(object data)
     {
     }
     /// <summary>
     /// PlayerPrefs.GetInt returns 0 when "install" is absent, so only the first call on a device
     /// records InstallDate as a Unix timestamp string. Later calls leave it unchanged.
     /// </summary>
-    public static void EnsureInstallDate(object b = null)
+    public static void EnsureInstallDate(object data = null)
     {
 
         if (PlayerPrefs.GetInt("install", 0) == 0)
@@ -251,7 +225,6 @@ public class AnalyticsReporter
     public static void SubscribeDefaultEvents()
     {
 
-        string mainConfigEvent = EventBus.LoadMainConfigEvent;
         // mainConfigCallback is shared with SubscribeSessionEvents and SubscribeDefaultConfig.
         // Whichever of them fills it first fixes its target, HandleStartGame or HandleEnterGame,
         // and the others reuse that delegate whatever handler they name.
@@ -259,84 +232,70 @@ public class AnalyticsReporter
         {
             AnalyticsReporter.mainConfigCallback = new EventBus.EventCallback(AnalyticsReporter.HandleStartGame);
         }
-        EventBus.Enroll(mainConfigEvent, AnalyticsReporter.mainConfigCallback);
-        string validationEvent = EventBus.SuccessValidationEvent;
+        EventBus.Enroll(EventBus.LoadMainConfigEvent, AnalyticsReporter.mainConfigCallback);
         // validationCallback is likewise shared, so it ends up pointing at either HandleNoop or
         // HandleIgnore, depending on which method ran first.
         if (AnalyticsReporter.validationCallback == null)
         {
             AnalyticsReporter.validationCallback = new EventBus.EventCallback(AnalyticsReporter.HandleNoop);
         }
-        EventBus.Couple(validationEvent, AnalyticsReporter.validationCallback);
-        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        EventBus.Couple(EventBus.SuccessValidationEvent, AnalyticsReporter.validationCallback);
         if (AnalyticsReporter.changeUrlCallback == null)
         {
             AnalyticsReporter.changeUrlCallback = new EventBus.EventCallback(AnalyticsReporter.HandleSession);
         }
-        EventBus.Track(changeUrlEvent, AnalyticsReporter.changeUrlCallback);
+        EventBus.Track(EventBus.ChangeUrlEvent, AnalyticsReporter.changeUrlCallback);
     }
-    public static void TrackLobbyOnce(string b, string c)
+    public static void TrackLobbyOnce(string eventName, string label)
     {
 
-        if (PlayerPrefs.HasKey(b))
+        if (PlayerPrefs.HasKey(eventName))
         {
             return;
         }
-        PlayerPrefs.SetInt(b, 0);
+        PlayerPrefs.SetInt(eventName, 0);
 
 
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("lobbi_main", c);
-        Dictionary.Add("<PUBLIC_KEY>", AppState.GetTimestampFromEarlyEra().ToString());
-
-        var Section = new Hashtable();
-        Section.Add("ORIENTATION_CHANGE", c);
-        Section.Add("CountLoginThisDay", AppState.GetUnixTimestamp().ToString());
+        var parameters = new Hashtable();
+        parameters.Add("ORIENTATION_CHANGE", label);
+        parameters.Add("CountLoginThisDay", AppState.GetUnixTimestamp().ToString());
 
 
-        AppMetrica.Instance.ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(eventName, parameters);
     }
-    public static void TrackStartOnce(string b, string c)
+    public static void TrackStartOnce(string eventName, string label)
     {
 
 
-        if (PlayerPrefs.HasKey(b))
+        if (PlayerPrefs.HasKey(eventName))
         {
             return;
         }
-        PlayerPrefs.SetInt(b, 1);
+        PlayerPrefs.SetInt(eventName, 1);
 
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("w", c);
-        Dictionary.Add("m", AppState.GetTimestampFromYearMinus175().ToString());
-
-        var Section = new Hashtable();
-        Section.Add("[init] game not found", c);
-        Section.Add("GameControllerExample:HandleNotificationOpened: ", AppState.GetUnixTimestamp().ToString());
+        var parameters = new Hashtable();
+        parameters.Add("[init] game not found", label);
+        parameters.Add("GameControllerExample:HandleNotificationOpened: ", AppState.GetUnixTimestamp().ToString());
 
 
-        AppMetrica.Instance.ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(eventName, parameters);
     }
-    public static void ReportButtonError(int b)
+    public static void ReportButtonError(int button)
     {
 
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("]", b.ToString());
-        Dictionary.Add("Shit/", AppState.GetTimestampFrom145().ToString());
+        var parameters = new Hashtable();
+        parameters.Add("button", button.ToString());
+        parameters.Add("error:", AppState.GetUnixTimestamp().ToString());
 
-        var Section = new Hashtable();
-        Section.Add("button", b.ToString());
-        Section.Add("error:", AppState.GetUnixTimestamp().ToString());
-
-        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, parameters);
 
     }
-    public static void UpdateRegisterUrl(object b)
+    public static void UpdateRegisterUrl(object data)
     {
 
-        // Same store-then-clear pattern as HandleSession, with different marker substrings. b must
-        // be non-null.
-        string url = b.ToString();
+        // Same store-then-clear pattern as HandleSession, with different marker substrings. data
+        // must be non-null.
+        string url = data.ToString();
         bool hasId = url.Contains("Id");
         bool isUrlEmpty = GameCore.Instance.CurrentUser.RegisterURL == string.Empty;
         if (hasId && isUrlEmpty)
@@ -353,10 +312,10 @@ public class AnalyticsReporter
         }
 
     }
-    public static void HandleConfigLoaded(object b = null)
+    public static void HandleConfigLoaded(object data = null)
     {
 
-        Config config = b as Config;
+        Config config = data as Config;
         if (config == null)
         {
             Debug.LogError(string.Format("/Resources/Shit/"));
@@ -389,11 +348,11 @@ public class AnalyticsReporter
             }
         }
     }
-    public static void UpdateRegisterUrlAlt(object b)
+    public static void UpdateRegisterUrlAlt(object data)
     {
 
-        // b must be non-null. Any address holding both "x" and "=" meets both conditions.
-        string url = b.ToString();
+        // data must be non-null. Any address holding both "x" and "=" meets both conditions.
+        string url = data.ToString();
         bool hasX = url.Contains("x");
         bool isUrlEmpty = GameCore.Instance.CurrentUser.RegisterURL == string.Empty;
         if (hasX && isUrlEmpty)
@@ -407,69 +366,56 @@ public class AnalyticsReporter
             GameCore.Instance.CurrentUser.RegisterURL = string.Empty;
         }
     }
-    public static void ReportDisplayType(string b, string c, int count)
+    public static void ReportDisplayType(string eventName, string label, int count)
     {
 
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("displayType", c);
-        Dictionary.Add("\n", count.ToString());
-        // The indexer overwrites the value just added under the same key instead of throwing, as a
-        // second Add would.
-        Dictionary["\n"] = AppState.GetTimestampFromNegativeYear().ToString();
-
-        var Section = new Hashtable();
-        Section.Add("Expanded", c);
-        Section.Add("com.yandex.metrica.PreloadInfo", count.ToString());
-        Section.Add("setLongitude", AppState.GetTimestampFrom145().ToString());
+        var parameters = new Hashtable();
+        parameters.Add("Expanded", label);
+        parameters.Add("com.yandex.metrica.PreloadInfo", count.ToString());
+        parameters.Add("setLongitude", AppState.GetTimestampFrom145().ToString());
 
 
-        AppMetrica.Instance.ReportEvent(b, Section);
+        AppMetrica.Instance.ReportEvent(eventName, parameters);
     }
     public static void SubscribeAltEvents()
     {
 
-        string mainConfigEvent = EventBus.LoadMainConfigEvent;
         // The alt fields are separate from the default ones, so this delegate instance differs
         // from the one cached in mainConfigCallback even when it wraps the same method.
         if (AnalyticsReporter.altMainConfigCallback == null)
         {
             AnalyticsReporter.altMainConfigCallback = new EventBus.EventCallback(AnalyticsReporter.HandleStartGame);
         }
-        EventBus.Disconnect(mainConfigEvent, AnalyticsReporter.altMainConfigCallback);
-        string validationEvent = EventBus.SuccessValidationEvent;
+        EventBus.Disconnect(EventBus.LoadMainConfigEvent, AnalyticsReporter.altMainConfigCallback);
         if (AnalyticsReporter.altValidationCallback == null)
         {
             AnalyticsReporter.altValidationCallback = new EventBus.EventCallback(AnalyticsReporter.HandleNoop);
         }
-        EventBus.Withdraw(validationEvent, AnalyticsReporter.altValidationCallback);
-        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        EventBus.Withdraw(EventBus.SuccessValidationEvent, AnalyticsReporter.altValidationCallback);
         if (AnalyticsReporter.altChangeUrlCallback == null)
         {
             AnalyticsReporter.altChangeUrlCallback = new EventBus.EventCallback(AnalyticsReporter.HandleSession);
         }
-        EventBus.Revoke(changeUrlEvent, AnalyticsReporter.altChangeUrlCallback);
+        EventBus.Revoke(EventBus.ChangeUrlEvent, AnalyticsReporter.altChangeUrlCallback);
     }
     public static void SubscribeSessionEvents()
     {
 
-        string mainConfigEvent = EventBus.LoadMainConfigEvent;
         if (AnalyticsReporter.mainConfigCallback == null)
         {
             AnalyticsReporter.mainConfigCallback = new EventBus.EventCallback(AnalyticsReporter.HandleStartGame);
         }
-        EventBus.Enlist(mainConfigEvent, AnalyticsReporter.mainConfigCallback);
-        string validationEvent = EventBus.SuccessValidationEvent;
+        EventBus.Enlist(EventBus.LoadMainConfigEvent, AnalyticsReporter.mainConfigCallback);
         if (AnalyticsReporter.validationCallback == null)
         {
             AnalyticsReporter.validationCallback = new EventBus.EventCallback(AnalyticsReporter.HandleIgnore);
         }
-        EventBus.Watch(validationEvent, AnalyticsReporter.validationCallback);
-        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        EventBus.Watch(EventBus.SuccessValidationEvent, AnalyticsReporter.validationCallback);
         if (AnalyticsReporter.changeUrlCallback == null)
         {
             AnalyticsReporter.changeUrlCallback = new EventBus.EventCallback(AnalyticsReporter.HandleSession);
         }
-        EventBus.Attach(changeUrlEvent, AnalyticsReporter.changeUrlCallback);
+        EventBus.Attach(EventBus.ChangeUrlEvent, AnalyticsReporter.changeUrlCallback);
     }
     /// <summary>
     /// Keeps a pending registration address. An "autologin" address is stored only while none is
@@ -477,12 +423,12 @@ public class AnalyticsReporter
     /// single address holding both words, such as ".../autologin?next=logout", is stored and then
     /// cleared in the same call.
     /// </summary>
-    public static void HandleSession(object b)
+    public static void HandleSession(object data)
     {
 
-        // b must not be null, since ToString on null throws NullReferenceException. Contains is an
-        // ordinal, case-sensitive match, so "AutoLogin" does not count.
-        string url = b.ToString();
+        // data must not be null, since ToString on null throws NullReferenceException. Contains is
+        // an ordinal, case-sensitive match, so "AutoLogin" does not count.
+        string url = data.ToString();
         bool isAutologin = url.Contains("autologin");
         bool isUrlEmpty = GameCore.Instance.CurrentUser.RegisterURL == string.Empty;
         if (isAutologin && isUrlEmpty)
@@ -500,60 +446,50 @@ public class AnalyticsReporter
     public static void SubscribeAltConfig()
     {
 
-        string mainConfigEvent = EventBus.LoadMainConfigEvent;
         // altMainConfigCallback is shared with SubscribeAltEvents. The first of the two to run
         // fixes its target.
         if (AnalyticsReporter.altMainConfigCallback == null)
         {
             AnalyticsReporter.altMainConfigCallback = new EventBus.EventCallback(HandleEnterGame);
         }
-        EventBus.Unlink(mainConfigEvent, AnalyticsReporter.altMainConfigCallback);
-        string validationEvent = EventBus.SuccessValidationEvent;
+        EventBus.Unlink(EventBus.LoadMainConfigEvent, AnalyticsReporter.altMainConfigCallback);
         if (AnalyticsReporter.altValidationCallback == null)
         {
             AnalyticsReporter.altValidationCallback = new EventBus.EventCallback(HandleNoop);
         }
-        EventBus.Unlink(validationEvent, AnalyticsReporter.altValidationCallback);
-        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        EventBus.Unlink(EventBus.SuccessValidationEvent, AnalyticsReporter.altValidationCallback);
         if (AnalyticsReporter.altChangeUrlCallback == null)
         {
             AnalyticsReporter.altChangeUrlCallback = new EventBus.EventCallback(HandleSession);
         }
-        EventBus.Unlink(changeUrlEvent, AnalyticsReporter.altChangeUrlCallback);
+        EventBus.Unlink(EventBus.ChangeUrlEvent, AnalyticsReporter.altChangeUrlCallback);
     }
     public static void SubscribeDefaultConfig()
     {
 
-        string mainConfigEvent = EventBus.LoadMainConfigEvent;
         if (AnalyticsReporter.mainConfigCallback == null)
         {
             AnalyticsReporter.mainConfigCallback = new EventBus.EventCallback(HandleEnterGame);
         }
-        EventBus.Watch(mainConfigEvent, AnalyticsReporter.mainConfigCallback);
-        string validationEvent = EventBus.SuccessValidationEvent;
+        EventBus.Watch(EventBus.LoadMainConfigEvent, AnalyticsReporter.mainConfigCallback);
         if (AnalyticsReporter.validationCallback == null)
         {
             AnalyticsReporter.validationCallback = new EventBus.EventCallback(HandleNoop);
         }
-        EventBus.Watch(validationEvent, AnalyticsReporter.validationCallback);
-        string changeUrlEvent = EventBus.ChangeUrlEvent;
+        EventBus.Watch(EventBus.SuccessValidationEvent, AnalyticsReporter.validationCallback);
         if (AnalyticsReporter.changeUrlCallback == null)
         {
             AnalyticsReporter.changeUrlCallback = new EventBus.EventCallback(HandleSession);
         }
-        EventBus.Watch(changeUrlEvent, AnalyticsReporter.changeUrlCallback);
+        EventBus.Watch(EventBus.ChangeUrlEvent, AnalyticsReporter.changeUrlCallback);
     }
-    public static void ReportPurchase(int b)
+    public static void ReportPurchase(int value)
     {
 
-        var Dictionary = new Dictionary<string, string>();
-        Dictionary.Add("pack_0.69", b.ToString());
-        Dictionary.Add("setSubscription", AppState.GetTimestampFromNegativeYear().ToString());
+        var parameters = new Hashtable();
+        parameters.Add(", additionalData: ", value.ToString());
+        parameters.Add("SUCCESS_BUY", AppState.GetTimestampFromEarlyEra().ToString());
 
-        var Section = new Hashtable();
-        Section.Add(", additionalData: ", b.ToString());
-        Section.Add("SUCCESS_BUY", AppState.GetTimestampFromEarlyEra().ToString());
-
-        AppMetrica.Instance.ReportEvent(ValidationStateEvent, Section);
+        AppMetrica.Instance.ReportEvent(ValidationStateEvent, parameters);
     }
 }

@@ -4,32 +4,32 @@ using UnityEngine;
 
 public class CollectionLogger
 {
-	public static void ForEachWithAction<T1>(object b, Action<T1> c)
+	public static void ForEachWithAction<T1>(object collection, Action<T1> action)
 	{
-		// b must be a List<T1>; otherwise list is null and ForEach throws.
-		List<T1> list = b as List<T1>;
-		list.ForEach(delegate(T1 d)
+		// collection must be a List<T1>; otherwise list is null and ForEach throws.
+		List<T1> list = collection as List<T1>;
+		list.ForEach(delegate(T1 item)
 		{
-			c(d);
+			action(item);
 		});
 	}
 
-	public static void LogDictionary<T1, T2>(object b)
+	public static void LogDictionary<T1, T2>(object collection)
 	{
-		// A non-dictionary b likewise leaves null and throws.
-		Dictionary<T1, T2> dictionary = b as Dictionary<T1, T2>;
+		// A non-dictionary collection likewise leaves null and throws.
+		Dictionary<T1, T2> dictionary = collection as Dictionary<T1, T2>;
 		foreach (KeyValuePair<T1, T2> keyValuePair in dictionary)
 		{
 			Debug.LogError(keyValuePair.Key + " " + keyValuePair.Value);
 		}
 	}
 
-	public static void LogList<T1>(object b)
+	public static void LogList<T1>(object collection)
 	{
-		List<T1> list = b as List<T1>;
-		list.ForEach(delegate(T1 d)
+		List<T1> list = collection as List<T1>;
+		list.ForEach(delegate(T1 item)
 		{
-			Debug.LogError(d);
+			Debug.LogError(item);
 		});
 	}
 }

@@ -7,72 +7,72 @@ using UnityEngine;
 public class NullChecks
 { 
 	[System.Runtime.CompilerServices.SpecialName]
-	public static bool IsNull(NullChecks b)
+	public static bool IsNull(NullChecks value)
 	{
-		// Round-tripping through a byte gives the same answer as b == null: true exactly when b is
-		// null.
-		return (b == null ? (byte)1 : (byte)0) == 1;
+		// Round-tripping through a byte gives the same answer as value == null: true exactly when
+		// value is null.
+		return (value == null ? (byte)1 : (byte)0) == 1;
 	}
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static bool IsNotNull(NullChecks b)
+    public static bool IsNotNull(NullChecks value)
     {
-        // Negated form, true whenever b holds an instance.
-        return !(b == null);
+        // Negated form, true whenever value holds an instance.
+        return !(value == null);
     }
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public static bool IsNullCheck(NullChecks b)
+	public static bool IsNullCheck(NullChecks value)
 	{
-		return (b==null?(byte)1:(byte)0) == 1;
+		return (value==null?(byte)1:(byte)0) == 1;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public static bool IsNullValue(NullChecks b)
+	public static bool IsNullValue(NullChecks value)
 	{
-		return (b == null ? (byte)1 : (byte)0) == 1;
+		return (value == null ? (byte)1 : (byte)0) == 1;
 	}
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static bool IsNullRef(NullChecks b)
+    public static bool IsNullRef(NullChecks value)
     {
-        return (b == null ? (byte)1 : (byte)0) == 1;
+        return (value == null ? (byte)1 : (byte)0) == 1;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static bool IsNotNullRef(NullChecks b)
+    public static bool IsNotNullRef(NullChecks value)
     {
-        return !(b == null);
+        return !(value == null);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static bool IsNullOrMissing(NullChecks b)
+    public static bool IsNullOrMissing(NullChecks value)
     {
-        return (b == null ? (byte)1 : (byte)0) == 1;
+        return (value == null ? (byte)1 : (byte)0) == 1;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static bool IsNullInstance(NullChecks b)
+    public static bool IsNullInstance(NullChecks value)
     {
-        return (b == null ? (byte)1 : (byte)0) == 1;
+        return (value == null ? (byte)1 : (byte)0) == 1;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static bool IsPresentValue(NullChecks b)
+    public static bool IsPresentValue(NullChecks value)
     {
-        return !(b == null);
+        return !(value == null);
     }
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public static bool IsNullHandle(NullChecks b)
+	public static bool IsNullHandle(NullChecks value)
 	{
-		return (b == null ? (byte)1 : (byte)0) == 1;
+		return (value == null ? (byte)1 : (byte)0) == 1;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public static bool IsNullTarget(NullChecks b)
+	public static bool IsNullTarget(NullChecks value)
 	{
-		return (b == null ? (byte)1 : (byte)0) == 1;
+		return (value == null ? (byte)1 : (byte)0) == 1;
 	}
 
 }
