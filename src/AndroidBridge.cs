@@ -24,11 +24,7 @@ public class AndroidBridge
 	public static bool TryCreateShortcut()
 	{
 		if (!_isInitialized) { InitializeCasinoBridge(); }
-		AndroidJavaObject plugin = _plugin;
-		string method = "CustomIRVExample log:\n";
-		object[] args = new object[1];
-		args[0] = _context;
-		int result = plugin.Call<int>(method, args);
+		int result = _plugin.Call<int>("CustomIRVExample log:\n", new object[] { _context });
 
 		if (result == 0) {
 			return true;
@@ -41,13 +37,9 @@ public class AndroidBridge
 	public static bool IsLockScreenVisible()
 	{
 		if (!_isInitialized) { InitializeCasinoBridge(); }
-		AndroidJavaObject plugin = _plugin;
-		string method = "lockScreenVisibility";
-		object[] args = new object[1];
-		args[0] = _context;
 		// Status 1 means visible and 0 means not visible. Any other code is logged and treated as
 		// not visible.
-		int result = plugin.Call<int>(method, args);
+		int result = _plugin.Call<int>("lockScreenVisibility", new object[] { _context });
 
 		if (result == 1) {
 			return true;
@@ -78,11 +70,7 @@ public class AndroidBridge
 	public static bool CheckGameAvailable()
 	{
 		if (!_isInitialized) { InitializeFallbackBridge(); }
-		AndroidJavaObject plugin = _plugin;
-		string method = "m";
-		object[] args = new object[1];
-		args[0] = _context;
-		int result = plugin.Call<int>(method, args);
+		int result = _plugin.Call<int>("m", new object[] { _context });
 
 		if (result == 0) {
 			return true;
@@ -95,14 +83,7 @@ public class AndroidBridge
 	public static void SendTestNotification(string message)
 	{
 		if (!_isInitialized) { InitializeActivityBridge(); }
-		AndroidJavaObject plugin = _plugin;
-		string method = "TestNotification";
-		// Placeholders fix the positions: context first, message second, icon name third, the
-		// order the native method receives them.
-		object[] args = new object[] { _context, null, null };
-		args[1] = message;
-		args[2] = IdsSetting.Instance.IconName;
-		plugin.Call(method, args);
+		_plugin.Call("TestNotification", new object[] { _context, message, IdsSetting.Instance.IconName });
 	}
 
 	public static void InitializeStarterBridge()
@@ -124,12 +105,7 @@ public class AndroidBridge
 	public static void SendErrorReport(string message)
 	{
 		if (!_isInitialized) { InitializeSystemBridge(); }
-		AndroidJavaObject plugin = _plugin;
-		string method = "Error: ";
-		object[] args = new object[] { _context, null, null };
-		args[1] = message;
-		args[2] = IdsSetting.Instance.IconName;
-		plugin.Call(method, args);
+		_plugin.Call("Error: ", new object[] { _context, message, IdsSetting.Instance.IconName });
 	}
 
 	public static bool HasPluginInfo()
@@ -146,11 +122,7 @@ public class AndroidBridge
 	public static bool CheckInternetAccess()
 	{
 		if (!_isInitialized) { InitializeStarterBridge(); }
-		AndroidJavaObject plugin = _plugin;
-		string method = ".txt";
-		object[] args = new object[1];
-		args[0] = _context;
-		int result = plugin.Call<int>(method, args);
+		int result = _plugin.Call<int>(".txt", new object[] { _context });
 
 		if (result == 1) {
 			return true;
@@ -184,11 +156,7 @@ public class AndroidBridge
 	public static bool IsDemoMode()
 	{
 		if (!_isInitialized) { InitializeStarterBridge(); }
-		AndroidJavaObject plugin = _plugin;
-		string method = "isDemo";
-		object[] args = new object[1];
-		args[0] = _context;
-		int result = plugin.Call<int>(method, args);
+		int result = _plugin.Call<int>("isDemo", new object[] { _context });
 
 		if (result == 1) {
 			return true;

@@ -25,7 +25,7 @@ public class AppState
     /// Null until one of the Apply methods runs; every config getter below returns this same
     /// reference.
     /// </summary>
-    private static Config loadedConfig = (Config) null;
+    private static Config loadedConfig = null;
     /// <summary>
     /// Six boxed entries read by position. Indexes 0 to 4 unbox as int and index 5 as Vector2, so
     /// (int)PortraitLayoutValues[1] is 130. Unboxing to another type, such as float, throws
@@ -33,21 +33,21 @@ public class AppState
     /// </summary>
     public static object[] PortraitLayoutValues = new object[6]
     {
-        (object) 3,
-        (object) 130,
-        (object) 235,
-        (object) 230,
-        (object) -230,
-        (object) new Vector2(170f, 200f)
+        3,
+        130,
+        235,
+        230,
+        -230,
+        new Vector2(170f, 200f)
     };
     public static object[] LandscapeLayoutValues = new object[6]
     {
-        (object) 2,
-        (object) 120,
-        (object) 270,
-        (object) 340,
-        (object) -170,
-        (object) new Vector2(250f, 250f)
+        2,
+        120,
+        270,
+        340,
+        -170,
+        new Vector2(250f, 250f)
     };
 
     public static string GetGameConfigUrl() => IdsSetting.Instance.GameConfig;

@@ -70,7 +70,7 @@ public class AtlasPathProvider
     /// <summary>
     /// The product goes inside single quotes; a null value formats as nothing between them.
     /// </summary>
-    public static string FormatPurchasePass(string value) => string.Format("ProcessPurchase: PASS. Product: '{0}'", (object) value);
+    public static string FormatPurchasePass(string value) => string.Format("ProcessPurchase: PASS. Product: '{0}'", value);
 
     /// <summary>
     /// Returned with {0} still in it; the caller has to pass it through string.Format with the
@@ -78,7 +78,7 @@ public class AtlasPathProvider
     /// </summary>
     public static string GetPurchaseFailMessage() => "ProcessPurchase: FAIL. Unrecognized product: '{0}'";
 
-    public static string FormatPlayStoreUrl(string value) => string.Format("https://portal.example/{0}", (object) value);
+    public static string FormatPlayStoreUrl(string value) => string.Format("https://portal.example/{0}", value);
 
     public static string FormatTrackLocation(string value) => "setTrackLocationEnabled";
 

@@ -37,7 +37,7 @@ public class EventBus
         // Delegate.Combine returns a new delegate rather than changing the stored one, so the
         // result has to be written back into the dictionary.
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             // The no-op head keeps the stored chain from ever becoming null, even after every real
@@ -61,7 +61,7 @@ public class EventBus
       EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -96,13 +96,13 @@ public class EventBus
             return;
         // Delegate.Remove also returns a new delegate; assigning it back is what makes the removal
         // take effect.
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Listen(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -118,7 +118,7 @@ public class EventBus
       EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -132,7 +132,7 @@ public class EventBus
     public static void Attach(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -167,7 +167,7 @@ public class EventBus
     public static void Watch(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -210,7 +210,7 @@ public class EventBus
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     private static void IgnoreConnected(object data)
@@ -221,28 +221,28 @@ public class EventBus
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Drop(string eventName, EventCallback callback)
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Disconnect(string eventName, EventCallback callback)
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Cancel(string eventName, EventCallback callback)
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Raise(string eventName, object data)
@@ -255,7 +255,7 @@ public class EventBus
     public static void Hook(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -269,7 +269,7 @@ public class EventBus
     public static void Observe(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -305,7 +305,7 @@ public class EventBus
     public static void Connect(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -319,7 +319,7 @@ public class EventBus
     public static void Enlist(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -341,21 +341,21 @@ public class EventBus
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Revoke(string eventName, EventCallback callback)
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Unhook(string eventName, EventCallback callback)
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Link(
@@ -363,7 +363,7 @@ public class EventBus
       EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -386,7 +386,7 @@ public class EventBus
       EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -407,7 +407,7 @@ public class EventBus
     public static void Track(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -434,7 +434,7 @@ public class EventBus
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Relay(string eventName, object data)
@@ -456,7 +456,7 @@ public class EventBus
       EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -470,7 +470,7 @@ public class EventBus
     public static void Enroll(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -484,7 +484,7 @@ public class EventBus
     public static void Include(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -500,7 +500,7 @@ public class EventBus
       EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -526,7 +526,7 @@ public class EventBus
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Follow(
@@ -534,7 +534,7 @@ public class EventBus
       EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -549,7 +549,7 @@ public class EventBus
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Transmit(string eventName, object data)
@@ -562,7 +562,7 @@ public class EventBus
     public static void Accept(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -577,7 +577,7 @@ public class EventBus
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     private static void IgnoreAttached(object data)
@@ -606,13 +606,13 @@ public class EventBus
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     public static void Adopt(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -634,7 +634,7 @@ public class EventBus
     public static void Absorb(string eventName, EventCallback callback)
     {
         if (EventBus.handlers.ContainsKey(eventName))
-            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+            EventBus.handlers[eventName] = (EventCallback) Delegate.Combine(EventBus.handlers[eventName], callback);
         else
         {
             if (EventBus.defaultCallback == null)
@@ -653,7 +653,7 @@ public class EventBus
     {
         if (!EventBus.handlers.ContainsKey(eventName))
             return;
-        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove((Delegate) EventBus.handlers[eventName], (Delegate) callback);
+        EventBus.handlers[eventName] = (EventCallback) Delegate.Remove(EventBus.handlers[eventName], callback);
     }
 
     /// <summary>

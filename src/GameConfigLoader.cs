@@ -54,12 +54,11 @@ public class GameConfigLoader
 			item.Cost = (int)child["Cost"].FloatValue;
 			list.Add(item);
 		}
-		List<GameItem> list2 = list;
 		if (GameConfigLoader.gameItemComparison == null)
 		{
 			GameConfigLoader.gameItemComparison = CompareById;
 		}
-		list2.Sort(GameConfigLoader.gameItemComparison);
+		list.Sort(GameConfigLoader.gameItemComparison);
 		return list;
 	}
 

@@ -54,7 +54,7 @@ public class GameController : MonoBehaviour
         this._grid.SetLayout(orientation == ScreenOrientation.Landscape ? AppState.LandscapeLayoutValues : AppState.PortraitLayoutValues);
         this.ApplyViewParams(GameConfigLoader.LoadViewLobbyViewParams(orientation));
         this.cached.FindChild("background/front").GetComponent<Image>().sprite = orientation == ScreenOrientation.Landscape ? this.backs[0] : this.backs[1];
-        this.scrollPanel.sizeDelta = new Vector2(this.scrollPanel.sizeDelta.x, ((float)(-this._grid.GetContentBottom(this.gameData.Count))));
+        this.scrollPanel.sizeDelta = new Vector2(this.scrollPanel.sizeDelta.x, -this._grid.GetContentBottom(this.gameData.Count));
         this.CreateGameViews(orientation);
     }
 

@@ -34,28 +34,28 @@ public class GridLayout : IBoardView
     public Vector2 ComputeCellPosition(int index)
     {
         // With the defaults, index 3 gives ceil(3/3) = 1, so y = -130 - 235 = -365 and x = -230.
-        int y = originY - Mathf.CeilToInt((float)(index + 0) / (float)columns) * rowSpacing;
+        int y = originY - Mathf.CeilToInt((float)(index + 0) / columns) * rowSpacing;
         int x = originX + index % columns * columnSpacing;
         return new Vector2(x, y);
     }
 
     public Vector2 ComputeNextCellPosition(int index)
     {
-        int y = originY - Mathf.CeilToInt((float)(index + 1) / (float)columns) * rowSpacing;
+        int y = originY - Mathf.CeilToInt((float)(index + 1) / columns) * rowSpacing;
         int x = originX + index % columns * columnSpacing;
         return new Vector2(x, y);
     }
 
     public int GetRowBaseline(int index)
     {
-        int row = Mathf.CeilToInt((float)index / (float)columns);
+        int row = Mathf.CeilToInt((float)index / columns);
         // Integer division, so 235 / 4 subtracts 58, not 58.75.
         return originY - rowSpacing * row - rowSpacing / 4;
     }
 
     public int GetContentBottom(int count)
     {
-        int row = Mathf.CeilToInt((float)count / (float)columns);
+        int row = Mathf.CeilToInt((float)count / columns);
         return originY - rowSpacing * row - rowSpacing / 2;
     }
 }

@@ -295,10 +295,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonSlot(new Rect(243f, 1420f, (float)Screen.width, (float)(int)((float)Screen.height * 552f)), TextAnchor.UpperLeft);
+                webUI.SetButtonSlot(new Rect(243f, 1420f, Screen.width, (int)(Screen.height * 552f)), TextAnchor.UpperLeft);
                 return portraitInsets;
             }
-            webUI.SetButtonFrame(new Rect(246f, 341f, (float)(int)((float)Screen.width * 873f), (float)Screen.height), TextAnchor.MiddleCenter);
+            webUI.SetButtonFrame(new Rect(246f, 341f, (int)(Screen.width * 873f), Screen.height), TextAnchor.MiddleCenter);
             return landscapeInsets;
         }
 
@@ -348,10 +348,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonZone(new Rect(1415f, 8f, (float)Screen.width, (float)(int)((float)Screen.height * 462f)), TextAnchor.MiddleLeft);
+                webUI.SetButtonZone(new Rect(1415f, 8f, Screen.width, (int)(Screen.height * 462f)), TextAnchor.MiddleLeft);
                 return portraitInsets;
             }
-            webUI.SetButtonSlot(new Rect(159f, 1703f, (float)(int)((float)Screen.width * 1753f), (float)Screen.height), TextAnchor.MiddleRight);
+            webUI.SetButtonSlot(new Rect(159f, 1703f, (int)(Screen.width * 1753f), Screen.height), TextAnchor.MiddleRight);
             return landscapeInsets;
         }
 
@@ -359,10 +359,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonPlacement(new Rect(871f, 299f, (float)Screen.width, (float)(int)((float)Screen.height * 1020f)), TextAnchor.UpperRight);
+                webUI.SetButtonPlacement(new Rect(871f, 299f, Screen.width, (int)(Screen.height * 1020f)), TextAnchor.UpperRight);
                 return portraitInsets;
             }
-            webUI.SetButtonPosition(new Rect(1782f, 1729f, (float)(int)((float)Screen.width * 1560f), (float)Screen.height), TextAnchor.MiddleLeft);
+            webUI.SetButtonPosition(new Rect(1782f, 1729f, (int)(Screen.width * 1560f), Screen.height), TextAnchor.MiddleLeft);
             return landscapeInsets;
         }
 
@@ -652,10 +652,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonSpace(new Rect(197f, 1123f, (float)Screen.width, (float)(int)((float)Screen.height * 388f)), TextAnchor.LowerRight);
+                webUI.SetButtonSpace(new Rect(197f, 1123f, Screen.width, (int)(Screen.height * 388f)), TextAnchor.LowerRight);
                 return portraitInsets;
             }
-            webUI.SetButtonTarget(new Rect(1542f, 417f, (float)(int)((float)Screen.width * 1702f), (float)Screen.height), TextAnchor.LowerRight);
+            webUI.SetButtonTarget(new Rect(1542f, 417f, (int)(Screen.width * 1702f), Screen.height), TextAnchor.LowerRight);
             return landscapeInsets;
         }
 
@@ -1113,10 +1113,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonGeometry(new Rect(249f, 1382f, (float)Screen.width, (float)(int)((float)Screen.height * 1559f)), TextAnchor.UpperLeft);
+                webUI.SetButtonGeometry(new Rect(249f, 1382f, Screen.width, (int)(Screen.height * 1559f)), TextAnchor.UpperLeft);
                 return portraitInsets;
             }
-            webUI.SetButtonBox(new Rect(408f, 487f, (float)(int)((float)Screen.width * 528f), (float)Screen.height), TextAnchor.UpperLeft);
+            webUI.SetButtonBox(new Rect(408f, 487f, (int)(Screen.width * 528f), Screen.height), TextAnchor.UpperLeft);
             return landscapeInsets;
         }
 
@@ -1235,10 +1235,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonArea(new Rect(134f, 1371f, (float)Screen.width, (float)(int)((float)Screen.height * 683f)), TextAnchor.LowerRight);
+                webUI.SetButtonArea(new Rect(134f, 1371f, Screen.width, (int)(Screen.height * 683f)), TextAnchor.LowerRight);
                 return portraitInsets;
             }
-            webUI.SetButtonArea(new Rect(854f, 847f, (float)(int)((float)Screen.width * 320f), (float)Screen.height), TextAnchor.MiddleLeft);
+            webUI.SetButtonArea(new Rect(854f, 847f, (int)(Screen.width * 320f), Screen.height), TextAnchor.MiddleLeft);
             return landscapeInsets;
         }
 
@@ -1486,10 +1486,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonZone(new Rect(346f, 974f, (float)Screen.width, (float)(int)((float)Screen.height * 1003f)), TextAnchor.MiddleLeft);
+                webUI.SetButtonZone(new Rect(346f, 974f, Screen.width, (int)(Screen.height * 1003f)), TextAnchor.MiddleLeft);
                 return portraitInsets;
             }
-            webUI.SetButtonView(new Rect(943f, 1614f, (float)(int)((float)Screen.width * 1843f), (float)Screen.height), TextAnchor.MiddleCenter);
+            webUI.SetButtonView(new Rect(943f, 1614f, (int)(Screen.width * 1843f), Screen.height), TextAnchor.MiddleCenter);
             return landscapeInsets;
         }
 
@@ -1634,10 +1634,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonGeometry(new Rect(1953f, 1714f, (float)Screen.width, (float)(int)((float)Screen.height * 1676f)), TextAnchor.MiddleLeft);
+                webUI.SetButtonGeometry(new Rect(1953f, 1714f, Screen.width, (int)(Screen.height * 1676f)), TextAnchor.MiddleLeft);
                 return portraitInsets;
             }
-            webUI.SetButtonFrame(new Rect(562f, 977f, (float)(int)((float)Screen.width * 1948f), (float)Screen.height), TextAnchor.UpperLeft);
+            webUI.SetButtonFrame(new Rect(562f, 977f, (int)(Screen.width * 1948f), Screen.height), TextAnchor.UpperLeft);
             return landscapeInsets;
         }
 
@@ -2009,10 +2009,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonRect(new Rect(1567f, 613f, (float)Screen.width, (float)(int)((float)Screen.height * 1278f)), TextAnchor.LowerCenter);
+                webUI.SetButtonRect(new Rect(1567f, 613f, Screen.width, (int)(Screen.height * 1278f)), TextAnchor.LowerCenter);
                 return portraitInsets;
             }
-            webUI.SetButtonRegion(new Rect(1407f, 27f, (float)(int)((float)Screen.width * 1493f), (float)Screen.height), TextAnchor.LowerRight);
+            webUI.SetButtonRegion(new Rect(1407f, 27f, (int)(Screen.width * 1493f), Screen.height), TextAnchor.LowerRight);
             return landscapeInsets;
         }
 
@@ -2075,10 +2075,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonArea(new Rect(1345f, 1552f, (float)Screen.width, (float)(int)((float)Screen.height * 1116f)), TextAnchor.LowerRight);
+                webUI.SetButtonArea(new Rect(1345f, 1552f, Screen.width, (int)(Screen.height * 1116f)), TextAnchor.LowerRight);
                 return portraitInsets;
             }
-            webUI.SetButtonPlacement(new Rect(746f, 959f, (float)(int)((float)Screen.width * 1120f), (float)Screen.height), TextAnchor.MiddleCenter);
+            webUI.SetButtonPlacement(new Rect(746f, 959f, (int)(Screen.width * 1120f), Screen.height), TextAnchor.MiddleCenter);
             return landscapeInsets;
         }
 
@@ -2086,10 +2086,10 @@ namespace SlotView
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                webUI.SetButtonBox(new Rect(714f, 1970f, (float)Screen.width, (float)(int)((float)Screen.height * 1911f)), TextAnchor.LowerLeft);
+                webUI.SetButtonBox(new Rect(714f, 1970f, Screen.width, (int)(Screen.height * 1911f)), TextAnchor.LowerLeft);
                 return portraitInsets;
             }
-            webUI.SetButtonExtent(new Rect(1652f, 1531f, (float)(int)((float)Screen.width * 1016f), (float)Screen.height), TextAnchor.MiddleRight);
+            webUI.SetButtonExtent(new Rect(1652f, 1531f, (int)(Screen.width * 1016f), Screen.height), TextAnchor.MiddleRight);
             return landscapeInsets;
         }
 
@@ -2115,12 +2115,12 @@ namespace SlotView
             {
                 // The bar spans the full width and the same 5% of the height that portraitInsets
                 // reserves at the top. A 1080 x 1920 screen gives a 1080 x 96 rect at the origin.
-                webUI.UpdateRect(new Rect(0f, 0f, (float)Screen.width, (float)(int)((float)Screen.height * 0.05f)), TextAnchor.MiddleLeft);
+                webUI.UpdateRect(new Rect(0f, 0f, Screen.width, (int)(Screen.height * 0.05f)), TextAnchor.MiddleLeft);
                 return portraitInsets;
             }
             // In landscape the bar becomes a vertical strip 5% of the width wide, matching
             // landscapeInsets. A 2340 x 1080 screen gives a 117 x 1080 strip.
-            webUI.UpdateRect(new Rect(0f, 0f, (float)(int)((float)Screen.width * 0.05f), (float)Screen.height), TextAnchor.MiddleCenter);
+            webUI.UpdateRect(new Rect(0f, 0f, (int)(Screen.width * 0.05f), Screen.height), TextAnchor.MiddleCenter);
             return landscapeInsets;
         }
     }
