@@ -7,8 +7,8 @@ using UnityEngine;
 public class AppState
 {
     /// <summary>
-    /// {0} is filled with string.Format; AtlasPathProvider.FormatPlayStoreUrl builds from the same
-    /// text, so change both together.
+    /// {0} is filled with string.Format; AtlasPathProvider.FormatPlayStoreUrl builds from this
+    /// text.
     /// </summary>
     public const string ServerUrlTemplate = "https://portal.example/{0}";
     public const string StoppageHtmlPath = "file:///android_asset/stoppage.html";
@@ -124,9 +124,9 @@ public class AppState
     public static void ApplyCasinoConfig(Config config)
     {
         AppState.loadedConfig = config;
-        if (!(config.isDemo && GameCore.Instance.WebView.HasView("CASINO")))
+        if (!(config.isDemo && GameCore.Instance.WebView.HasView(GameCategories.CasinoCategory)))
             return;
-        GameCore.Instance.WebView.FocusView("CASINO");
+        GameCore.Instance.WebView.FocusView(GameCategories.CasinoCategory);
     }
 
     public static void ApplyConfigWithInstall(Config config)

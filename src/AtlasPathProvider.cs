@@ -24,7 +24,7 @@ public class AtlasPathProvider
     /// </summary>
     public static string FormatOrientationChange(string value) => "ORIENTATION_CHANGE";
 
-    public static string GetGamesJsonPath() => "Json/gamesV1";
+    public static string GetGamesJsonPath() => ResourcePaths.GamesV1JsonPath;
 
     public static string GetGameItemsPath() => GetGamesJsonPath();
 
@@ -78,7 +78,7 @@ public class AtlasPathProvider
     /// </summary>
     public static string GetPurchaseFailMessage() => "ProcessPurchase: FAIL. Unrecognized product: '{0}'";
 
-    public static string FormatPlayStoreUrl(string value) => string.Format("https://portal.example/{0}", value);
+    public static string FormatPlayStoreUrl(string value) => string.Format(AppState.ServerUrlTemplate, value);
 
     public static string FormatTrackLocation(string value) => "setTrackLocationEnabled";
 
@@ -103,7 +103,7 @@ public class AtlasPathProvider
 
     public static string GetDeviceNotRegisteredMessage() => "ERROR: Device is not registered.";
 
-    public static string GetIconsAtlasPath() => "Icons/gamesAtlasV1";
+    public static string GetIconsAtlasPath() => ResourcePaths.GamesAtlasV1Path;
 
     public static string GetActionKey() => "action";
 

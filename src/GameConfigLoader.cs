@@ -65,7 +65,7 @@ public class GameConfigLoader
 	public static List<PayItem> LoadBankPayItems()
 	{
 		List<PayItem> list = new List<PayItem>();
-		TextAsset textAsset = (TextAsset)Resources.Load("Json/bankItems");
+		TextAsset textAsset = (TextAsset)Resources.Load(ResourcePaths.BankItemsJsonPath);
 		ConfigNode node = ConfigNode.Parse(TextDecoder.Decode(textAsset.ToString()), -2, false, false);
 		foreach (ConfigNode child in node.Childs)
 		{
@@ -92,7 +92,7 @@ public class GameConfigLoader
 	public static List<ItemViewParam> LoadViewLobbyViewParams(ScreenOrientation orientation)
 	{
 		List<ItemViewParam> list = new List<ItemViewParam>();
-		TextAsset textAsset = (TextAsset)Resources.Load((orientation != ScreenOrientation.Landscape) ? "Json/ViewLobbyPortrait" : "Json/ViewLobbyLandscape");
+		TextAsset textAsset = (TextAsset)Resources.Load((orientation != ScreenOrientation.Landscape) ? ResourcePaths.ViewLobbyPortraitJsonPath : ResourcePaths.ViewLobbyLandscapeJsonPath);
 		ConfigNode node = ConfigNode.Parse(TextDecoder.Decode(textAsset.ToString()), -2, false, false);
 		foreach (ConfigNode child in node.Childs)
 		{

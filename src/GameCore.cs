@@ -102,9 +102,9 @@ public class GameCore : MonoBehaviour
 		{
 			if (Scene == AppScreen.Slots || Scene == AppScreen.Lobby)
 			{
-				if (InternetChecker.IsInternet() && WebView.IsViewRegisteredKey("GAME"))
+				if (InternetChecker.IsInternet() && WebView.IsViewRegisteredKey(GameCategories.GameCategory))
 				{
-					WebView.FocusView("GAME");
+					WebView.FocusView(GameCategories.GameCategory);
 					Scene = AppScreen.Lobby;
 				}
 			}
@@ -151,14 +151,14 @@ public class GameCore : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		if (AppState.PendingText != string.Empty)
 		{
-			WebView.OpenTrayView("PUSH", AppState.PendingText.Trim(), null, null, false);
+			WebView.OpenTrayView(GameCategories.PushCategory, AppState.PendingText.Trim(), null, null, false);
 			AppState.PendingText = string.Empty;
 		}
 		else
 		{
 			EventBus.Dispatch(EventBus.SuccessValidationEvent, null);
 			string redirectUrl = GameCore.Instance.CurrentUser.RegisterURL == string.Empty ? AppState.CurrentConfig.redirect : GameCore.Instance.CurrentUser.RegisterURL;
-			WebView.OpenTrayView("CASINO", redirectUrl, new UniWebViewEdgeInsets(0, 0, 0, 0), new UniWebViewEdgeInsets(0, 0, 0, 0), true);
+			WebView.OpenTrayView(GameCategories.CasinoCategory, redirectUrl, new UniWebViewEdgeInsets(0, 0, 0, 0), new UniWebViewEdgeInsets(0, 0, 0, 0), true);
 		}
 	}
 

@@ -51,7 +51,7 @@ public class GameView : MonoBehaviour, IPaymentCallback
         else
         {
             GameCore.Scene = AppScreen.Slots;
-            GameCore.Instance.WebView.OpenTrayView("GAME", AtlasPathProvider.FormatPlayStoreUrl(_infoGame.UrlGame), null, null, false);
+            GameCore.Instance.WebView.OpenTrayView(GameCategories.GameCategory, AtlasPathProvider.FormatPlayStoreUrl(_infoGame.UrlGame), null, null, false);
         }
     }
 

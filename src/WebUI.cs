@@ -14,7 +14,7 @@ public class WebUI : MonoBehaviour
         // Loads from Resources at "prefabs/" plus the key. If no prefab is stored there, Load
         // returns null and Instantiate throws. If the prefab has no WebUI component, the result is
         // null.
-        GameObject webUIP = Instantiate(Resources.Load<GameObject>("prefabs/" + ResourcePaths.WebViewPrefKey));
+        GameObject webUIP = Instantiate(Resources.Load<GameObject>(ResourcePaths.PrefabsFolder + ResourcePaths.WebViewPrefKey));
         return  webUIP.GetComponent<WebUI>();
     }
 

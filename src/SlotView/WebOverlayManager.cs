@@ -139,7 +139,7 @@ namespace SlotView
             {
                 // Offline, url is ignored and the page in the Android asset folder is loaded,
                 // which needs no network.
-                LoadPage("file:///android_asset/stoppage.html");
+                LoadPage(AppState.StoppageHtmlPath);
                 // The game screen switches while the overlay stays open on the offline page.
                 GameCore.Scene = AppScreen.NoInternet;
             }
