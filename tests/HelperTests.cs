@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 19 to 27 and the rules the jobs rest on, by direct calls.</summary>
+/// <summary>The helpers and the rules the game rests on, by direct calls.</summary>
 public class HelperTests
 {
     private class Wallet : IWallet, IPaymentCallback

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 18: the example's scene, played as the phone and its player would.</summary>
+/// <summary>The example's scene, played as the phone and its player would.</summary>
 public class SceneTests
 {
     private const string Offline = "http://127.0.0.1:1/";
