@@ -55,7 +55,7 @@ public class WebViewManager
   /// returned and url, insets and flag are ignored. Reopening a key therefore never reloads the
   /// page or applies new insets.
   /// </summary>
-  public SlotView.WebOverlayManager OpenTabView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenTabView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -67,7 +67,7 @@ public class WebViewManager
     view.CloseCallback += RemoveView;
     // The Open variants differ only in which Show routine they call. OpenTabView and
     // OpenWindowView both use ShowClubPage.
-    view.ShowClubPage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowClubPage(url, landscapeInsets, portraitInsets, flag);
     // This is added only after the Show call returns. If Show throws, nothing is stored and the
     // same key can be opened again.
     views.Add(key, view);
@@ -86,7 +86,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenPanelView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenPanelView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -95,7 +95,7 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // OpenCardView uses the same ShowRegisterPage routine.
-    view.ShowRegisterPage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowRegisterPage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -107,7 +107,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenPopupView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenPopupView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -116,11 +116,11 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // Only OpenPopupView uses ShowPageOrNewline.
-    view.ShowPageOrNewline(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrNewline(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
-  public SlotView.WebOverlayManager OpenOverlayView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenOverlayView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -129,7 +129,7 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // OpenGroupView and OpenTrayView use the same ShowPageOrStoppage routine.
-    view.ShowPageOrStoppage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrStoppage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -137,7 +137,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenModalView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenModalView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -146,11 +146,11 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // OpenBoardView uses the same ShowPurchasePage routine.
-    view.ShowPurchasePage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPurchasePage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
-  public SlotView.WebOverlayManager OpenBannerView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenBannerView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -159,7 +159,7 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // OpenFrameView and OpenMenuView use the same ShowPageOrGetIds routine.
-    view.ShowPageOrGetIds(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrGetIds(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -178,7 +178,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenSheetView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenSheetView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -187,7 +187,7 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // OpenDialogView and OpenStripView use the same ShowPageCustom routine.
-    view.ShowPageCustom(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageCustom(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -202,7 +202,7 @@ public class WebViewManager
     // These are separate routines on the overlay.
     views[key].CloseForNoInternet();
   }
-  public SlotView.WebOverlayManager OpenDialogView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenDialogView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -210,7 +210,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPageCustom(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageCustom(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -222,7 +222,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenWindowView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenWindowView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -230,7 +230,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowClubPage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowClubPage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -243,7 +243,7 @@ public class WebViewManager
     }
     views[key].CloseToLobby();
   }
-  public SlotView.WebOverlayManager OpenFrameView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenFrameView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -251,7 +251,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPageOrGetIds(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrGetIds(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -259,7 +259,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenCardView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenCardView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -267,7 +267,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowRegisterPage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowRegisterPage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -281,7 +281,7 @@ public class WebViewManager
     // CloseForLobby is a different routine from CloseToLobby and ReturnToLobby.
     views[key].CloseForLobby();
   }
-  public SlotView.WebOverlayManager OpenToastView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenToastView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -289,7 +289,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPageOrNotification(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrNotification(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -301,7 +301,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenDrawerView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenDrawerView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -310,7 +310,7 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // OpenTileView uses the same ShowPageOrTab routine.
-    view.ShowPageOrTab(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrTab(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -331,7 +331,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenPageView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenPageView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -340,7 +340,7 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // OpenPromptView uses the same ShowCoinsPage routine.
-    view.ShowCoinsPage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowCoinsPage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -348,7 +348,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenLayerView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenLayerView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -357,11 +357,11 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // OpenNoticeView uses the same ShowPageOrSpace routine.
-    view.ShowPageOrSpace(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrSpace(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
-  public SlotView.WebOverlayManager OpenGroupView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenGroupView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -369,7 +369,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPageOrStoppage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrStoppage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -382,7 +382,7 @@ public class WebViewManager
     }
     views[key].CloseOnNoNetwork();
   }
-  public SlotView.WebOverlayManager OpenStripView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenStripView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -390,11 +390,11 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPageCustom(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageCustom(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
-  public SlotView.WebOverlayManager OpenTileView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenTileView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -402,11 +402,11 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPageOrTab(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrTab(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
-  public SlotView.WebOverlayManager OpenBoardView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenBoardView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -414,11 +414,11 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPurchasePage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPurchasePage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
-  public SlotView.WebOverlayManager OpenMenuView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenMenuView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -426,7 +426,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPageOrGetIds(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrGetIds(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -445,7 +445,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenPromptView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenPromptView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -453,7 +453,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowCoinsPage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowCoinsPage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -489,7 +489,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenNoticeView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenNoticeView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -497,7 +497,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPageOrSpace(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrSpace(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -527,7 +527,7 @@ public class WebViewManager
     }
     views[key].ReturnToLobby();
   }
-  public SlotView.WebOverlayManager OpenHintView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenHintView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -536,7 +536,7 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // Only OpenHintView uses ShowPageOrF.
-    view.ShowPageOrF(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrF(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -561,7 +561,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenTrayView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenTrayView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -569,7 +569,7 @@ public class WebViewManager
     }
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
-    view.ShowPageOrStoppage(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrStoppage(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
@@ -581,7 +581,7 @@ public class WebViewManager
   {
     return views.ContainsKey(key);
   }
-  public SlotView.WebOverlayManager OpenPaneView(string key, string url, UniWebViewEdgeInsets portraitInsets = null, UniWebViewEdgeInsets landscapeInsets = null, bool flag = false)
+  public SlotView.WebOverlayManager OpenPaneView(string key, string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool flag = false)
   {
     if (views.ContainsKey(key))
     {
@@ -590,7 +590,7 @@ public class WebViewManager
     SlotView.WebOverlayManager view = new SlotView.WebOverlayManager(key);
     view.CloseCallback += RemoveView;
     // Only OpenPaneView uses ShowPageOrContents.
-    view.ShowPageOrContents(url, portraitInsets, landscapeInsets, flag);
+    view.ShowPageOrContents(url, landscapeInsets, portraitInsets, flag);
     views.Add(key, view);
     return view;
   }
