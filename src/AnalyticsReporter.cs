@@ -87,7 +87,7 @@ public class AnalyticsReporter
 
         var parameters = new Hashtable();
         parameters.Add(", www.text:", value.ToString());
-        parameters.Add("currentActivity", AppState.GetTimestampFromEarlyEra().ToString());
+        parameters.Add("currentActivity", AppState.GetUnixTimestamp().ToString());
 
         AppMetrica.Instance.ReportEvent(ValidationStateEvent, parameters);
     }
@@ -161,7 +161,7 @@ public class AnalyticsReporter
     {
         var parameters = new Hashtable();
         parameters.Add("[HandleNotificationReceived] message ", value.ToString());
-        parameters.Add("clearOneSignalNotifications", AppState.GetTimestampFrom145().ToString());
+        parameters.Add("clearOneSignalNotifications", AppState.GetUnixTimestamp().ToString());
 
         AppMetrica.Instance.ReportEvent(ValidationStateEvent, parameters);
     }
@@ -372,7 +372,7 @@ public class AnalyticsReporter
         var parameters = new Hashtable();
         parameters.Add("Expanded", label);
         parameters.Add("com.yandex.metrica.PreloadInfo", count.ToString());
-        parameters.Add("setLongitude", AppState.GetTimestampFrom145().ToString());
+        parameters.Add("setLongitude", AppState.GetUnixTimestamp().ToString());
 
 
         AppMetrica.Instance.ReportEvent(eventName, parameters);
@@ -488,7 +488,7 @@ public class AnalyticsReporter
 
         var parameters = new Hashtable();
         parameters.Add(", additionalData: ", value.ToString());
-        parameters.Add("SUCCESS_BUY", AppState.GetTimestampFromEarlyEra().ToString());
+        parameters.Add("SUCCESS_BUY", AppState.GetUnixTimestamp().ToString());
 
         AppMetrica.Instance.ReportEvent(ValidationStateEvent, parameters);
     }

@@ -86,26 +86,6 @@ public class AppState
 
     public static Config GetConfigInstance() => AppState.loadedConfig;
 
-    public static int GetTimestampFromEarlyEra()
-    {
-        return GetUnixTimestamp();
-    }
-
-    public static int GetTimestampFromNegativeYear()
-    {
-        return GetUnixTimestamp();
-    }
-
-    public static int GetTimestampFrom145()
-    {
-        return GetUnixTimestamp();
-    }
-
-    public static int GetTimestampFromYearMinus175()
-    {
-        return GetUnixTimestamp();
-    }
-
     /// <summary>
     /// Whole seconds since the Unix epoch; the cast truncates, so 90.7 seconds gives 90. The epoch
     /// DateTime has Unspecified kind, which subtraction ignores, so it lines up with UtcNow.

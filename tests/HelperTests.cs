@@ -392,10 +392,6 @@ public class HelperTests
         Assert.Equal("game_3", ResourcesManager.GetIcon("game_3").name);
         Assert.Null(ResourcesManager.GetIcon("missing"));
         Assert.InRange(AppState.GetUnixTimestamp(), (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 2, (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-        foreach (System.Func<int> stamp in new System.Func<int>[] { AppState.GetTimestampFromEarlyEra, AppState.GetTimestampFromNegativeYear, AppState.GetTimestampFrom145, AppState.GetTimestampFromYearMinus175 })
-        {
-            Assert.InRange(stamp(), AppState.GetUnixTimestamp() - 2, AppState.GetUnixTimestamp());
-        }
         Assert.Equal("http://127.0.0.1:8765/config.json", AppState.GameConfigPath);
     }
 }
