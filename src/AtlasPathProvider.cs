@@ -26,8 +26,6 @@ public class AtlasPathProvider
 
     public static string GetGamesJsonPath() => ResourcePaths.GamesV1JsonPath;
 
-    public static string GetGameItemsPath() => GetGamesJsonPath();
-
     public static string FormatValidationStatus(string value) => "isValidation";
 
     public static string FormatActionButtons(string value) => "actionButtons";

@@ -34,9 +34,6 @@ public class ConfigNode
         }
     }
 
-    /// <summary>An empty node; it becomes an object or an array with its first field or item.</summary>
-    public static ConfigNode Create() => new ConfigNode();
-
     private static ConfigNode FromElement(JsonElement element)
     {
         ConfigNode node = new ConfigNode();

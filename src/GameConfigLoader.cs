@@ -42,7 +42,7 @@ public class GameConfigLoader
 	public static List<GameItem> LoadSortedGameItemsByKeys()
 	{
 		List<GameItem> list = new List<GameItem>();
-		TextAsset textAsset = (TextAsset)Resources.Load(AtlasPathProvider.GetGameItemsPath());
+		TextAsset textAsset = (TextAsset)Resources.Load(AtlasPathProvider.GetGamesJsonPath());
 		ConfigNode node = ConfigNode.Parse(TextDecoder.Decode(textAsset.ToString()), -2, false, false);
 		foreach (ConfigNode child in node.Childs)
 		{

@@ -37,13 +37,4 @@ public class InternetChecker : MonoBehaviour
     {
         return irv != null && irv.status == InternetReachabilityVerifier.Status.NetVerified;
     }
-
-    public static bool HasConnection() => IsInternet();
-    public static bool CheckConnection() => IsInternet();
-    public static bool IsOnline() => IsInternet();
-    public static bool IsConnected() => IsInternet();
-    public static bool IsNetworkAvailable() => IsInternet();
-    public static bool HasNetwork() => IsInternet();
-    public static bool IsReachable() => IsInternet();
-    public static bool CanReachInternet() => IsInternet();
 }

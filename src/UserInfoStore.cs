@@ -58,7 +58,7 @@ public class UserInfoStore
 
     public static void WriteProfileAllFields(UserInfo oUser)
     {
-        ConfigNode node = ConfigNode.Create();
+        ConfigNode node = new ConfigNode();
         node.AddField("InstallDate", oUser.InstallDate);
         node.AddField("Coins", oUser.Coins);
         node.AddField("CountLoginDemo", oUser.CountLoginDemo);
@@ -71,7 +71,7 @@ public class UserInfoStore
         if (oUser.OpenGamesIds.Count > 0)
         {
             UserInfoStore.GameIdWriter writer = new UserInfoStore.GameIdWriter();
-            writer.Container = ConfigNode.Create();
+            writer.Container = new ConfigNode();
             oUser.OpenGamesIds.ForEach(new System.Action<int>(writer.AppendGameId));
             node.AddField("OpenGamesIds", writer.Container);
         }

@@ -255,7 +255,7 @@ namespace SlotView
             }
             // A view that is already open keeps its own handlers, which then decide how it closes.
             EnsureWebViewThree();
-            if (InternetChecker.HasConnection())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageFour(url);
             }
@@ -333,7 +333,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewSeven();
-            if (InternetChecker.IsOnline())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageSix(url);
             }
@@ -382,7 +382,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewFive();
-            if (InternetChecker.IsOnline())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageThree(url);
             }
@@ -440,7 +440,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewEight();
-            if (InternetChecker.HasConnection())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageSix(url);
             }
@@ -527,7 +527,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewSix();
-            if (InternetChecker.CheckConnection())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageFour(url);
             }
@@ -817,7 +817,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewFour();
-            if (InternetChecker.HasConnection())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageEight(url);
             }
@@ -901,7 +901,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewTwo();
-            if (InternetChecker.HasConnection())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageTwo(url);
             }
@@ -924,7 +924,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewThree();
-            if (InternetChecker.IsConnected())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageNine(url);
             }
@@ -951,7 +951,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewSeven();
-            if (InternetChecker.IsNetworkAvailable())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageFour(url);
             }
@@ -978,7 +978,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebView();
-            if (InternetChecker.HasNetwork())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageSeven(url);
             }
@@ -1220,7 +1220,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewSeven();
-            if (InternetChecker.CheckConnection())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageThree(url);
             }
@@ -1510,7 +1510,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewSeven();
-            if (InternetChecker.IsReachable())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageSix(url);
             }
@@ -1533,7 +1533,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewEight();
-            if (InternetChecker.CanReachInternet())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageThree(url);
             }
@@ -1679,7 +1679,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewThree();
-            if (InternetChecker.IsConnected())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageTwo(url);
             }
@@ -1796,7 +1796,7 @@ namespace SlotView
                 landscapeInsets = landscape;
             }
             EnsureWebViewFive();
-            if (InternetChecker.CheckConnection())
+            if (InternetChecker.IsInternet())
             {
                 LoadPageThree(url);
             }
